@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// A plain class, not a MonoBehaviour, so it cannot be attached to a GameObject.
+/// </summary>
+public class BBBLevelSetting {
+	
+}

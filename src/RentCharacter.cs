@@ -1,0 +1,29 @@
+using UnityEngine;
+
+public class RentCharacter : MonoBehaviour {
+	public int rentPrice;
+	public int rentCount;
+	private int cocoaCount;
+	public UILabel cocoaLabel;
+	public UILabel rentPriceLabel;
+	public MenuManager menuMan;
+
+	void Start () {
+		rentPriceLabel.text = rentPrice.ToString();
+	// The balance is read once here; later clicks check this cached copy, not the store.
+	cocoaCount = Soomla.Store.StoreInventory.GetItemBalance(((Soomla.Store.VirtualCurrency)Soomla.Store.StoreInfo.Currencies [0]).ItemId);
+		cocoaLabel.text = cocoaCount.ToString();
+	}
+
+	void OnClick(){
+		// Renting needs a balance strictly above the price, so an equal balance is refused.
+		if(cocoaCount>rentPrice){
+			cocoaCount-= rentPrice;
+			cocoaLabel.text = cocoaCount.ToString();
+			BBBSingleton.rentCounter+=rentCount;
+			Soomla.Store.StoreInventory.TakeItem(((Soomla.Store.VirtualCurrency)Soomla.Store.StoreInfo.Currencies [0]).ItemId,rentPrice);
+			menuMan.GetComponent<CharacterSelector>().characterPurchaseChecker();
+			menuMan.changeMenu(0);
+		}
+	}
+}
