@@ -1,0 +1,27 @@
+// Stand-in for the engine's Application: level loading over the host's scene registry
+// (EngineHost.RegisterScene); the load happens at the start of the next frame.
+namespace UnityEngine
+{
+	public static class Application
+	{
+		internal static string levelName = "";
+		internal static int level;
+
+		public static string loadedLevelName { get { return levelName; } }
+		public static int loadedLevel { get { return level; } }
+
+		public static void LoadLevel(string name)
+		{
+			if (!CanStreamedLevelBeLoaded(name))
+			{
+				Debug.LogError("Level '" + name + "' (-1) couldn't be loaded because it has not been added to the build settings.");
+				return;
+			}
+			World.pendingLoad = name;
+		}
+
+		public static bool CanStreamedLevelBeLoaded(string name) { return EngineHost.SceneIndex(name) >= 0; }
+
+		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
+	}
+}
