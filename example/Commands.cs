@@ -26,7 +26,7 @@ public static class Commands
 			case "release": EngineHost.ClearTouch(); break;
 			case "mouse": EngineHost.SetMouse(p[1] == "down", new Vector2(Float(p[2]), Float(p[3]))); break;
 			case "show": answer = Show(EngineHost.FindAny(Rest(p, 1))); break;
-			case "prefs": answer = Prefs(p[1]); break;
+			case "prefs": answer = Prefs(Rest(p, 1)); break;
 			case "balance": answer = p[1] + " = " + Soomla.Store.StoreInventory.GetItemBalance(p[1]); break;
 			default: answer = "unknown command: " + p[0]; break;
 		}

@@ -236,6 +236,9 @@ public class ObjectiveManager : MonoBehaviour {
 		if(lifeLeft <= 0 && isLosing == false)
 		{
 			GameManager.ZplayMan.dying(true);
+			if(endlessMode){
+				BBBSingleton.checkHighScore(highScoreType, GameManager.ZguiMan.currectScore);
+			}
 			isLosing = true;
 			Invoke("StartDying",0.5f);
 		}else 

@@ -40,7 +40,7 @@ public class UISprite : UIWidget
 {
 	public string spriteName;
 
-	public override string Describe() { return "UISprite: " + spriteName; }
+	public override string Describe() { return "UISprite: " + spriteName + " " + color; }
 }
 
 public class UITexture : UIWidget

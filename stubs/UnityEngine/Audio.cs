@@ -9,6 +9,9 @@ namespace UnityEngine
 	// A named clip asset; the host makes them with new AudioClip("name").
 	public class AudioClip : Object
 	{
+		// Seconds a play lasts; the host may set it.
+		public float length = 1f;
+
 		public AudioClip(string name)
 		{
 			this.name = name;
@@ -28,20 +31,25 @@ namespace UnityEngine
 		public static List<string> playedAtPoint = new List<string>();
 
 		bool playing, paused;
+		float left; // scaled seconds of the clip left when paused, else its end time
+
 
 		static AudioSource()
 		{
 			EngineHost.OnReset += delegate { playedAtPoint.Clear(); };
 		}
 
-		public bool isPlaying { get { return playing; } }
+		public bool isPlaying { get { return playing && (loop || Time.time < left); } }
 
 		public void Play()
 		{
 			paused = false;
 			playing = clip != null;
 			if (playing)
+			{
 				played.Add(clip.name);
+				left = Time.time + clip.length / Mathf.Abs(pitch);
+			}
 		}
 
 		public void Stop()
@@ -51,10 +59,11 @@ namespace UnityEngine
 
 		public void Pause()
 		{
-			if (playing)
+			if (isPlaying)
 			{
 				playing = false;
 				paused = true;
+				left -= Time.time;
 			}
 		}
 
@@ -64,6 +73,7 @@ namespace UnityEngine
 			{
 				paused = false;
 				playing = true;
+				left += Time.time;
 			}
 		}
 
@@ -81,7 +91,7 @@ namespace UnityEngine
 
 		public string Describe()
 		{
-			return "AudioSource clip=" + (clip != null ? clip.name : "none") + (playing ? " playing" : paused ? " paused" : "")
+			return "AudioSource clip=" + (clip != null ? clip.name : "none") + (isPlaying ? " playing" : paused ? " paused" : "")
 				+ " volume=" + volume.ToString(CultureInfo.InvariantCulture) + " played: " + Records.Tail(played);
 		}
 	}

@@ -164,7 +164,7 @@ namespace UnityEngine
 		{
 			c.destroyed = true;
 			MonoBehaviour mb = c as MonoBehaviour;
-			if (mb == null) return;
+			if ((object)mb == null) return;
 			behaviours.Remove(mb);
 			StopCoroutines(mb, null, null);
 			CancelInvokes(mb, null);
