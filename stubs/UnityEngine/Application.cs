@@ -20,7 +20,8 @@ namespace UnityEngine
 			World.pendingLoad = name;
 		}
 
-		public static bool CanStreamedLevelBeLoaded(string name) { return EngineHost.SceneIndex(name) >= 0; }
+		// A scene registered without a builder is one whose data is not there yet.
+		public static bool CanStreamedLevelBeLoaded(string name) { return EngineHost.SceneIndex(name) >= 0 && EngineHost.SceneBuilder(name) != null; }
 
 		public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
 	}
