@@ -339,6 +339,7 @@ public class ObjectiveManager : MonoBehaviour {
 			StartCoroutine("countingScore");
 		}else{
 			endlessCycle++;
+			isWinning = false;
 			GameManager.ZlevelMan.restartLevel();
 			
 		}
