@@ -286,7 +286,7 @@ public static partial class Scenes
 		ft.objectCam = cam;
 		ft.offsetY = 50f;
 
-		// 0 game over: free continue, cocoa continue, ad continue
+		// 0 game over: free continue, cocoa continue, ad continue, leave
 		Transform over = Obj("GameOverScreen", gt, null, false).transform;
 		CocoaCounter cocoa = Label("GameOverCocoa", over).gameObject.AddComponent<CocoaCounter>();
 		ContinueGame free = LvContinue("FreeContinue", over, 0, cocoa);
@@ -294,6 +294,7 @@ public static partial class Scenes
 		BBBAds ads = Sprite("AdsContinue", over).gameObject.AddComponent<BBBAds>();
 		ads.adsText = Label("AdsContinueText", ads.transform);
 		ads.continueGame = free.gameObject;
+		Sprite("GameOverLeave", over).gameObject.AddComponent<SimpleButton>().typeOfButton = SimpleButton.buttonType.levelSelection;
 
 		// 1 win: tally, card deck, cocoa doubler, navigation
 		Transform win = Obj("WinScreen", gt, null, false).transform;

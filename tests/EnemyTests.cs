@@ -1,0 +1,208 @@
+using PathologicalGames;
+using UnityEngine;
+using Xunit;
+
+/// <summary>Jobs 22-24: enemies, boss, power-ups.</summary>
+public class EnemyTests : LevelTest
+{
+	// Job 22
+	[Fact]
+	public void EnemyShootsAtTheHeroWhenItsTimerRunsOutThenChargesAndComesBack()
+	{
+		Begin("Level 1");
+		Shoot();
+		ParkBall();
+		Transform grunt = Find<Transform>("Grunt(Clone)");
+		Until(() => Shown("Bullet(Clone)"), 3);
+		Assert.Contains("Charging", grunt.GetComponentInChildren<Animator>().triggers);
+		Until(() => GameManager.ZplayMan.healthMan.lifeLeft == 9, 3);
+		Assert.Equal(0.9f, Find<UISlider>("LifeBar").value, 3);
+		Until(() => grunt.position.z < 0, 4);
+		Until(() => grunt.position.z > 6, 3);
+	}
+
+	[Fact]
+	public void RaisedShieldDeflectsTheBall()
+	{
+		Begin("Level 16");
+		Transform ball = Shoot();
+		Transform shocker = Find<Transform>("Shocker(Clone)");
+		HealthManager health = shocker.GetComponent<HealthManager>();
+		Until(() => Active("ShieldEffect"), 5);
+		Place(ball, shocker.position + new Vector3(0, 0.5f, -1.5f), new Vector3(0, 0, 8));
+		Run("wait 0.2");
+		Assert.Equal(3, health.lifeLeft);
+		Assert.Contains("ShieldHit", Find<AudioSource>("SoundSource").played);
+		Run("send Shocker(Clone) toggleShield false");
+		Place(ball, shocker.position + new Vector3(0, 0.5f, -1.5f), new Vector3(0, 0, 8));
+		Run("wait 0.2");
+		Assert.Equal(2, health.lifeLeft);
+	}
+
+	[Theory]
+	[InlineData("Level 2", "Spinner(Clone)", "AccelBullet(Clone)")]
+	[InlineData("Level 4", "Burster(Clone)", "BigBullet(Clone)")]
+	[InlineData("Level 4", "Bomber(Clone)", "Rocket(Clone)")]
+	[InlineData("Level 4", "Shocker(Clone)", "StunBullet(Clone)")]
+	public void EnemyBulletsFlyTheirOwnWay(string level, string enemy, string bullet)
+	{
+		Begin(level); // while aiming, enemies only shoot when told to
+		Run("send " + enemy + " aiming");
+		Until(() => Shown(bullet), 2);
+		Transform shot = Find<Transform>(bullet);
+		switch (bullet)
+		{
+			case "AccelBullet(Clone)":
+				float top = 0;
+				for (int i = 0; i < 40; i++, EngineHost.Step(1)) top = Mathf.Max(top, Body(shot).velocity.magnitude);
+				Assert.InRange(top, 10f, 11f); // up to 1.8 times its speed of 6
+				break;
+			case "BigBullet(Clone)":
+				Run("wait 1");
+				Assert.True(shot.localScale.x > 2f); // from 1, growing a tenth at a time
+				break;
+			case "Rocket(Clone)":
+				Until(() => Body(shot).velocity.y < 0, 6);
+				Assert.Equal(new Vector2(Player.position.x, Player.position.z), new Vector2(shot.position.x, shot.position.z));
+				break;
+			default:
+				Place(shot, Player.position, Vector3.zero);
+				EngineHost.Step(2);
+				Assert.Equal(9, GameManager.ZplayMan.healthMan.lifeLeft);
+				Assert.False(GameManager.ZplayMan.moveCont.isPlayerMove);
+				Run("wait 1.6");
+				Assert.True(GameManager.ZplayMan.moveCont.isPlayerMove);
+				break;
+		}
+	}
+
+	[Fact]
+	public void MushroomFlattensWhenHitAndGrowsBack()
+	{
+		Begin("Level 1");
+		Transform mushroom = Find<Transform>("Mushroom(Clone)");
+		Run("send Mushroom(Clone) takeDamage");
+		EngineHost.Step(1);
+		Assert.False(mushroom.GetComponent<BoxCollider>().enabled);
+		Assert.Contains("Flatten", mushroom.GetComponent<Animator>().triggers);
+		Run("wait 1.6");
+		Assert.True(mushroom.GetComponent<BoxCollider>().enabled);
+		Assert.Contains("Grow", mushroom.GetComponent<Animator>().triggers);
+	}
+
+	[Fact]
+	public void PortalSendsTheBallBackOutOfItsPartner()
+	{
+		Begin("Level 3");
+		Transform ball = Shoot(), a = Find<Transform>("PortalA"), b = Find<Transform>("PortalB");
+		Place(ball, a.position + new Vector3(0, 0, -1.2f), new Vector3(0, 0, 6));
+		Until(() => ball.position.x * a.position.x < 0, 0.3f);
+		Assert.Equal(new Vector3(0, 0, -6), Body(ball).velocity);
+		Near(b.position + b.forward, ball.position, 0.3f);
+	}
+
+	// Job 23
+	[Fact]
+	public void BossEnragesThrowsMinionsAndItsDeathWinsTheLevel()
+	{
+		Begin("Level 15");
+		Assert.Equal("Defeat the boss.", Text("LevelObject"));
+		Assert.True(Active("BossLifeBar") && Shown("BossHealthBar(Clone)"));
+		Run("send Boss(Clone) takeDamage 5");
+		Assert.Equal(0.75f, Find<UISlider>("BossLifeBar").value);
+		Assert.Equal(1.25f, Find<Transform>("Boss(Clone)").localScale.x, 3); // this chapter's boss grows
+		Assert.Contains("BossEnrage", Find<AudioSource>("SoundSource").played);
+		Until(() => Shown("Minion(Clone)") || Shown("JumpMinion(Clone)"), 2);
+		Run("send Boss(Clone) takeDamage 15");
+		Assert.False(Active("BossLifeBar"));
+		Until(() => Active("WinScreen"), 10);
+		Assert.Equal("Enemy destroyed : Boss", Text("TallyScore"));
+	}
+
+	[Fact]
+	public void BossEnragesOnEveryFifthHealthPointButNotAtZero()
+	{
+		Begin("Level 15");
+		Transform boss = Find<Transform>("Boss(Clone)");
+		Run("send Boss(Clone) takeDamage 8", "wait 0.3");
+		Assert.Equal(1f, boss.localScale.x); // 12
+		Run("send Boss(Clone) takeDamage 2", "wait 0.3");
+		Assert.Equal(1.25f, boss.localScale.x, 3); // 10
+		Run("send Boss(Clone) takeDamage 10"); // 0
+		Assert.Equal(1.25f, boss.localScale.x, 3);
+		Assert.Single(Find<AudioSource>("SoundSource").played.FindAll(c => c == "BossEnrage"));
+	}
+
+	[Theory]
+	[InlineData("Level 30", 7.2f, EnemyShoot.shootType.shotgun, false)] // more bullets
+	[InlineData("Level 45", 6f, EnemyShoot.shootType.homing, false)] // switch weapon
+	[InlineData("Level 60", 6f, EnemyShoot.shootType.homing, true)] // one-shot weapon
+	public void OtherChaptersBossesEnrageTheirOwnWay(string level, float speed, EnemyShoot.shootType weapon, bool once)
+	{
+		Begin(level);
+		Run("send Boss(Clone) takeDamage 5");
+		EnemyShoot gun = Find<EnemyShoot>("Boss(Clone)");
+		Assert.Equal(1f, gun.transform.localScale.x);
+		Assert.Equal(speed, gun.bulletSpeed, 3);
+		Assert.Equal(weapon, gun.typeOfShoot);
+		Assert.Equal(once, gun.usingOneShot);
+	}
+
+	// Job 24
+	[Fact]
+	public void BonusBlockerDropsAPowerUpThatFallsTowardTheHero()
+	{
+		Begin("Level 1");
+		Transform ball = Shoot(), bonus = Find<Transform>("BonusBlocker(Clone)");
+		Place(ball, new Vector3(bonus.position.x, 0.5f, 1.2f), new Vector3(0, 0, 8));
+		Run("wait 0.2");
+		ParkBall();
+		Assert.False(bonus.gameObject.activeSelf);
+		GameObject drop = GameObject.FindGameObjectWithTag("PowerUP");
+		Assert.NotEqual("Coin(Clone)", drop.name);
+		Assert.Equal(bonus.position.x, drop.transform.position.x);
+		Run("wait 0.5");
+		Assert.True(Body(drop.transform).velocity.z < -1);
+	}
+
+	[Theory]
+	[InlineData(1, "Health restored!")]
+	[InlineData(2, "FULL POWER!!")]
+	[InlineData(3, null)]
+	[InlineData(4, "+20 seconds")]
+	[InlineData(5, "KABOOM!!")]
+	[InlineData(6, "Speed UP!!")]
+	[InlineData(7, "Enemy Frozen!")]
+	[InlineData(8, "Shield")]
+	[InlineData(9, "Speed Down..")]
+	[InlineData(10, "STUNNED!")]
+	[InlineData(11, "Triple shot!")]
+	public void EachPowerUpTakesEffectWhenTheHeroPicksItUp(int effect, string text)
+	{
+		Begin("Level 1");
+		Shoot();
+		ParkBall();
+		PlayerManager hero = GameManager.ZplayMan;
+		EnemyAI grunt = Find<EnemyAI>("Grunt(Clone)");
+		float timer = grunt.Timer;
+		Transform pickup = PoolManager.Pools["GameSingleton"].Spawn(GameManager.ZsceneMan.collectMan.PowerUP[effect - 1], Player.position, Quaternion.identity);
+		EngineHost.Step(2);
+		Assert.False(pickup.gameObject.activeSelf);
+		Assert.Contains("PowerUpSound", Find<AudioSource>("SoundSource").played);
+		if (text != null) Assert.Equal(text, Text("PowerTextLabel"));
+		switch (effect)
+		{
+			case 1: Assert.Equal(4, Objective.lifeLeft); break;
+			case 2: Assert.Equal(1f, Find<UISlider>("PowerBar").value); break;
+			case 3: Run("wait 2.2"); Assert.Equal("600", Text("ScoreLabel")); break;
+			case 4: Assert.Equal(140f, Objective.targetTime); Assert.Equal(((int)TimeCounter.secondLeft).ToString(), Text("TimeLabel")); Assert.True(TimeCounter.secondLeft > 138); break;
+			case 5: Assert.Equal(9, hero.healthMan.lifeLeft); Assert.Equal(true, hero.playerAnim.parameters["Stunned"]); break;
+			case 6: Assert.Equal(16f, Ball().GetComponent<Ballscript>().ballSpeed); break;
+			case 7: Assert.True(grunt.Timer > timer + 9); break;
+			case 8: Assert.True(hero.healthMan.currentInvincible > 9); break;
+			case 9: Assert.Equal(4f, Ball().GetComponent<Ballscript>().ballSpeed); break;
+			case 10: Assert.Equal(true, hero.playerAnim.parameters["Stunned"]); Assert.Equal(3.5f / 3, (float)hero.playerAnim.parameters["AnimationSpeed"], 3); break;
+			case 11: Assert.Equal(3, GameObject.FindGameObjectsWithTag("Ball").Length); break;
+		}
+	}
+}
