@@ -19,12 +19,12 @@ public static partial class Scenes
 		Persistent();
 		AutoLoader loader = MenuAdd<AutoLoader>("AutoLoader");
 		Transform t = loader.transform;
-		loader.quameMexLogoBG = MenuAdd<RawImage>("QuameMexBG", t, false);
-		loader.quameMexLogoPicture = MenuAdd<RawImage>("QuameMexLogo", t, false);
-		loader.rentarenLogoBG = MenuAdd<RawImage>("RentarenBG", t, false);
-		loader.rentarenLogoPicture = MenuAdd<RawImage>("RentarenLogo", t, false);
-		loader.torratiaLogoBG = MenuAdd<RawImage>("TorratiaBG", t, false);
-		loader.torratiaLogoPicture = MenuAdd<RawImage>("TorratiaLogo", t, false);
+		loader.quameMexLogoBG = MenuAdd<RawImage>("Logo1BG", t, false);
+		loader.quameMexLogoPicture = MenuAdd<RawImage>("Logo1", t, false);
+		loader.rentarenLogoBG = MenuAdd<RawImage>("Logo2BG", t, false);
+		loader.rentarenLogoPicture = MenuAdd<RawImage>("Logo2", t, false);
+		loader.torratiaLogoBG = MenuAdd<RawImage>("Logo3BG", t, false);
+		loader.torratiaLogoPicture = MenuAdd<RawImage>("Logo3", t, false);
 		loader.text = MenuAdd<Text>("LoadingText", t);
 	}
 

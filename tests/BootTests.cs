@@ -10,13 +10,12 @@ public class BootTests : MenuTest
 	public void SplashFadesEachLogoPairInAndOutThenLoadsTheSplashScreen()
 	{
 		Load("Loader");
-		string[] names = { "QuameMex", "Rentaren", "Torratia" };
 		RawImage[] bgs = new RawImage[3], pictures = new RawImage[3];
 		float[] brightest = new float[3];
 		for (int i = 0; i < 3; i++)
 		{
-			bgs[i] = Find<RawImage>(names[i] + "BG");
-			pictures[i] = Find<RawImage>(names[i] + "Logo");
+			bgs[i] = Find<RawImage>("Logo" + (i + 1) + "BG");
+			pictures[i] = Find<RawImage>("Logo" + (i + 1));
 		}
 		while (Application.loadedLevelName == "Loader" && Time.time < 20)
 		{
