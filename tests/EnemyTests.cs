@@ -101,6 +101,111 @@ public class EnemyTests : LevelTest
 		Near(b.position + b.forward, ball.position, 0.3f);
 	}
 
+	[Fact]
+	public void PatrollerWalksToEachOfItsPostsInTurnFacingItsWay()
+	{
+		Begin("Level 16");
+		EnemyAI shocker = Find<EnemyAI>("Shocker(Clone)");
+		foreach (Vector3 post in new[] { new Vector3(6, 0, 6), new Vector3(0, 0, 7.5f), new Vector3(-6, 0, 6) })
+		{
+			Run("send Shocker(Clone) startMoving", "wait 0.5");
+			Assert.True(Vector3.Dot(Vector3.Normalize(post - shocker.transform.position), shocker.transform.forward) > 0.98f);
+			Until(() => !shocker.isMoving, 3);
+			Near(post, new Vector3(shocker.transform.position.x, 0, shocker.transform.position.z), 1.2f);
+		}
+		Assert.Contains("Walking", shocker.controller.triggers);
+	}
+
+	[Fact]
+	public void SpinnerSpinsDownItsLaneBehindTheHeroThenIsBackAtItsSpawnPoint()
+	{
+		Begin("Level 2");
+		EnemyAI spinner = Find<EnemyAI>("Spinner(Clone)");
+		Transform t = spinner.transform;
+		float x = t.position.x;
+		Quaternion facing = t.rotation;
+		Run("send Spinner(Clone) startMoving");
+		EngineHost.Step(3);
+		Assert.NotEqual(facing, t.rotation);
+		Assert.Contains("Walking", spinner.controller.triggers);
+		Until(() => t.position.z < -4.5f, 2);
+		Assert.Equal(x, t.position.x);
+		Until(() => !spinner.isMoving, 0.2f);
+		Assert.Equal(new Vector3(x, 3, 6.5f), t.position);
+		Assert.Equal(facing, t.rotation);
+	}
+
+	[Fact]
+	public void BursterTurnsAboutForThreeSecondsThenRunsOff()
+	{
+		Begin("Level 76");
+		Transform burster = Find<Transform>("Burster(Clone)");
+		Vector3 ahead = burster.forward;
+		Run("send Burster(Clone) startMoving", "wait 2.8");
+		Assert.Equal(Vector3.zero, Body(burster).velocity);
+		Assert.NotEqual(ahead, burster.forward);
+		Until(() => Body(burster).velocity != Vector3.zero, 0.4f);
+		Near(burster.forward * 3, Body(burster).velocity);
+		Assert.Equal(3f, burster.GetComponentInChildren<Animator>().parameters["Speed"]);
+	}
+
+	[Fact]
+	public void ThrownJumpMinionHopsUpAndMakesForTheHero()
+	{
+		Begin("Level 15");
+		Find<EnemySpawner>("Boss(Clone)").throwSpawner(1, Vector3.zero);
+		EngineHost.Step(1);
+		Transform minion = Find<Transform>("JumpMinion(Clone)");
+		Vector3 from = minion.position;
+		Run("send JumpMinion(Clone) startMoving", "wait 0.5");
+		Assert.Equal(10f, Body(minion).velocity.y);
+		Assert.True(minion.position.z < from.z - 4 && Mathf.Abs(minion.position.x) < Mathf.Abs(from.x));
+		Assert.DoesNotContain("Walking", minion.GetComponentInChildren<Animator>().triggers); // it chases
+	}
+
+	[Fact]
+	public void SlashSlidesStraightDownAndIsDestroyedOnHurtingTheHero()
+	{
+		Begin("Level 46");
+		Run("send Slasher(Clone) aiming");
+		Until(() => Shown("Slash(Clone)"), 2);
+		Transform slash = Find<Transform>("Slash(Clone)");
+		EngineHost.Step(1);
+		Assert.Equal(new Vector3(0, 0, -5), Body(slash).velocity);
+		Until(() => GameManager.ZplayMan.healthMan.lifeLeft == 9, 3);
+		EngineHost.Step(1);
+		Assert.True(slash == null);
+	}
+
+	[Fact]
+	public void HomingBulletTurnsAtMostFifteenDegreesTowardTheHero()
+	{
+		Begin("Level 61");
+		Run("send Patroller(Clone) aiming");
+		Until(() => Shown("HomingBullet(Clone)"), 2);
+		Transform shot = Find<Transform>("HomingBullet(Clone)");
+		Quaternion aim = shot.rotation;
+		Player.position += new Vector3(6, 0, 0);
+		Run("wait 1.3");
+		Assert.Equal(15f, Quaternion.Angle(aim, shot.rotation), 1);
+		Assert.True(shot.forward.x > 0.2f);
+	}
+
+	[Theory]
+	[InlineData("Level 1", "Grunt(Clone)", 1)] // straight
+	[InlineData("Level 2", "Spinner(Clone)", 4)] // spinning
+	[InlineData("Level 2", "Patroller(Clone)", 2)] // homing
+	[InlineData("Level 4", "Burster(Clone)", 2)] // spread
+	[InlineData("Level 4", "Bomber(Clone)", 1)] // upward
+	[InlineData("Level 4", "Shocker(Clone)", 3)] // sweep
+	[InlineData("Level 15", "Boss(Clone)", 3)] // shotgun
+	public void EachShootPatternFiresItsBulletCount(string level, string enemy, int count)
+	{
+		Begin(level);
+		Run("send " + enemy + " aiming", "wait 2");
+		Assert.Equal(count, Find<AudioSource>("SoundSource").played.FindAll(c => c == "EnemyShoot").Count);
+	}
+
 	// Job 23
 	[Fact]
 	public void BossEnragesThrowsMinionsAndItsDeathWinsTheLevel()
