@@ -518,17 +518,12 @@ public static partial class Scenes
 	static EnemyShoot LvGun(GameObject e, EnemyShoot.shootType type, Transform bullet, int count)
 	{
 		EnemyShoot s = e.AddComponent<EnemyShoot>();
-		s.typeOfShoot = type;
-		s.bullet = bullet;
-		s.bulletCount = count;
-		s.bulletSpeed = 6f;
-		s.bulletGap = 0.3f;
-		s.bulletDuration = 4f;
-		s.shootingCannon = new Transform[0];
+		shootMechanic w = LvWeapon(type, bullet, count, 4f);
+		w.chargingSound = Clip("EnemyAim");
+		w.attackSound = Clip("EnemyShoot");
+		s.changeDefaultAttack(w);
 		s.shootList = new shootMechanic[0];
 		s.tempShootMechanic = new shootMechanic();
-		s.chargingSound = Clip("EnemyAim");
-		s.attackSound = Clip("EnemyShoot");
 		return s;
 	}
 
