@@ -47,11 +47,11 @@ public class BBBAudioManager : MonoBehaviour {
         if (groupName == "(default)")
         {
             SceneManager.onInitialized -= delayedBGM;
+			BGMSource.UnPause();
             // Music only restarts when the song changes, so menu-to-menu loads keep the current
             // track playing without a break.
             if (songNumber != currentSongNumber && BGMSource != null && BGMSource.enabled)
             {
-				BGMSource.UnPause();
                 delayedBGM();
             }
         }

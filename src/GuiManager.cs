@@ -21,6 +21,7 @@ public class GuiManager : MonoBehaviour
 	public SceneManager sceneMan;
 
 	public int currectScore;	
+	public int totalScore;
 
 	public UISlider powerbar;
 	public UISlider lifebar;
@@ -178,6 +179,7 @@ public class GuiManager : MonoBehaviour
         Debug.Log(temp.localPosition);
         // Each count is worth 100 points, e.g. 3 gives 300.
         score = count * 100;
+        totalScore += score;
         temp.GetComponentInChildren<UILabel>().text = score.ToString();
 
         temp.gameObject.SetActive(true);

@@ -237,7 +237,7 @@ public class ObjectiveManager : MonoBehaviour {
 		{
 			GameManager.ZplayMan.dying(true);
 			if(endlessMode){
-				BBBSingleton.checkHighScore(highScoreType, GameManager.ZguiMan.currectScore);
+				BBBSingleton.checkHighScore(highScoreType, GameManager.ZguiMan.totalScore);
 			}
 			isLosing = true;
 			Invoke("StartDying",0.5f);

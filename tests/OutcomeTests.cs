@@ -202,7 +202,7 @@ public class OutcomeTests : LevelTest
 		Assert.Equal(2, Objective.lifeLeft);
 	}
 
-	// Issue 7
+	// Issues 7 and 11: the run ends while its score is still counting up; the menus play again
 	[Theory]
 	[InlineData(0)]
 	[InlineData(1000000)]
@@ -210,15 +210,18 @@ public class OutcomeTests : LevelTest
 	{
 		PlayerPrefs.SetInt("highScore1", stored);
 		Begin("Endless 1");
+		Objective.lifeLeft = 1;
 		Shoot();
 		ParkBall();
 		foreach (GameObject b in GameObject.FindGameObjectsWithTag("Blocker"))
 			if (!b.GetComponent<BlockerScript>().havePowerUp) { b.SendMessage("takeDamage", 9); break; }
+		LoseAllLives();
 		Run("wait 2.5");
 		int score = GameManager.ZguiMan.currectScore;
 		Assert.True(score > 0);
-		LoseAllLives();
 		Assert.Equal(Math.Max(stored, score), PlayerPrefs.GetInt("highScore1"));
+		Run("click GameOverLeave", "wait 0.5");
+		Assert.True(Find<AudioSource>("MusicSource").isPlaying);
 		Enter("Endless 1");
 		Assert.Equal("Highscore: " + Math.Max(stored, score), Text("LevelObject3"));
 	}
