@@ -19,7 +19,7 @@ public static class Commands
 		{
 			case "wait": EngineHost.RunSeconds(Float(p[1])); break;
 			case "load": Application.LoadLevel(Rest(p, 1)); EngineHost.Step(1); break;
-			case "click": Send(Rest(p, 1), "OnClick", null); break;
+			case "click": Click(Rest(p, 1)); break;
 			case "tap": Tap(Rest(p, 1)); break;
 			case "send": Send(p[1], p[2], p.Length > 3 ? Arg(Rest(p, 3)) : null); break;
 			case "touch": EngineHost.SetTouch((TouchPhase)Enum.Parse(typeof(TouchPhase), p[1], true), new Vector2(Float(p[2]), Float(p[3]))); break;
@@ -53,6 +53,16 @@ public static class Commands
 		GameObject go = GameObject.Find(name);
 		if (go == null) Console.WriteLine("no active object named " + name);
 		return go;
+	}
+
+	/// <summary>NGUI raycasts enabled colliders only: an object whose collider is disabled takes no click.</summary>
+	static void Click(string name)
+	{
+		GameObject go = Find(name);
+		if (go == null) return;
+		Collider c = go.GetComponent<Collider>();
+		if (c != null && !c.enabled) Console.WriteLine(name + " takes no click: its collider is disabled");
+		else go.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 	}
 
 	static void Tap(string name)

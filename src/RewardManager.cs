@@ -115,9 +115,9 @@ public class RewardManager : MonoBehaviour
 	
 	public void updateLabel()
 	{
-		// The stored count is multiplied on every call; the default multiplier of 1 leaves it
-		// unchanged.
+		// A multiplier set by the doubler applies once, then goes back to 1.
 		cocoaCount = cocoaCount * cocoaMultiplier;
+		cocoaMultiplier = 1;
 		CocoaLabel.text = string.Empty +cocoaCount;
 		CocoaLabel2.text = string.Empty +cocoaCount;
 		

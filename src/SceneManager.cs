@@ -58,6 +58,7 @@ public class SceneManager : MonoBehaviour
 		GameManager.ZaudioMan = BBBSingleton.instance.GetComponent<BBBAudioManager>();
 
 		GameManager.ZsceneMan = this;
+		BBBSingleton.retryCount = 1;
 		GameState = GameManager.gameState.Paused;
 		camAnim = GetComponent<Transform>().GetComponent<Animator>();
 		// Initialization is scheduled only if something subscribed in OnEnable; otherwise the
@@ -190,7 +191,7 @@ public class SceneManager : MonoBehaviour
 
 	public void continueGame()
 	{
-        // retryCount is static and counts continues across scenes.
+        // retryCount counts this level's continues; Start sets it back to 1.
         BBBSingleton.retryCount+=1;
 		BBBSingleton.instance.transform.GetComponent<BBBAudioManager>().BGMSource.UnPause();
 		Time.timeScale = 1.0f;

@@ -100,14 +100,16 @@ public class OutcomeTests : LevelTest
 		Run("click CocoaDoubler");
 		Assert.Equal("Success! Your cocoa earned now are doubled", Text("CocoaDoublerText"));
 		Assert.Equal((2 * cocoa).ToString(), Text("RewardCocoa"));
-		Run("send RewardDeck takeCocoa", "send RewardDeck takeCocoa");
-		Assert.Equal(2 * cocoa, Balance("currency_koko"));
-		Run("click Card1");
+		Find<RewardButton>("Card1").hiddenNumber = 2; // +1 cocoa, one move
+		Run("click Card1", "click Card1"); // the second click finds the collider disabled
 		Assert.Equal(Find<RewardButton>("Card1").hiddenName, Find<UISprite>("Card1").spriteName);
 		Assert.False(Find<BoxCollider>("Card1").enabled);
-		Assert.True(int.Parse(Text("RewardMoves")) < 3);
+		Assert.Equal("2", Text("RewardMoves"));
+		Assert.Equal((2 * cocoa + 1).ToString(), Text("RewardCocoa")); // doubled once
+		Run("send RewardDeck takeCocoa", "send RewardDeck takeCocoa");
+		Assert.Equal(2 * cocoa + 1, Balance("currency_koko"));
 		Run("wait 1.5");
-		Assert.Equal(2 * cocoa, Balance("currency_koko"));
+		Assert.Equal(2 * cocoa + 1, Balance("currency_koko"));
 		Assert.Equal("0", Text("RewardCocoa"));
 	}
 
@@ -141,7 +143,7 @@ public class OutcomeTests : LevelTest
 	}
 
 	[Fact]
-	public void FreeContinueIsGivenOnlyOnce()
+	public void FreeContinueIsGivenOnceALevel()
 	{
 		Begin("Level 16");
 		LoseAllLives();
@@ -152,6 +154,11 @@ public class OutcomeTests : LevelTest
 		Run("click AdsContinue");
 		Assert.Equal("No more free continue", Text("AdsContinueText"));
 		Assert.True(Active("GameOverScreen"));
+		Run("click GameOverLeave", "wait 0.5");
+		Begin("Level 17");
+		LoseAllLives();
+		Assert.True(Active("FreeContinue"));
+		Assert.Equal("Use 100 Cocoa.", Text("CocoaContinueText"));
 	}
 
 	[Fact]
