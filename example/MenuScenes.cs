@@ -207,6 +207,7 @@ public static partial class Scenes
 		spring.bgTexture = bg;
 		spring.selector = selector;
 		selector.chapterTween = new TweenPosition[3];
+		selector.starLabels = new UILabel[3];
 		for (int c = 0; c < 3; c++)
 		{
 			bg.textureList[c] = Texture("BGChapter" + (c + 1));
@@ -217,6 +218,7 @@ public static partial class Scenes
 			tween.to = new Vector3(800 * c, 0, 0);
 			tween.enabled = false;
 			selector.chapterTween[c] = tween;
+			selector.starLabels[c] = Label("Stars" + (c + 1), chapter.transform);
 			ChapterButton("PlayChapter" + (c + 1), chapter.transform, "Level " + (30 * c + 1));
 		}
 		ChapterButton("PlayEndless", null, "Endless 1");

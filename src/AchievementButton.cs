@@ -92,13 +92,13 @@ public class AchievementButton : MonoBehaviour {
 			intergrate.CallGFunctions(GooglePlayIntegration.GFunctions.ShowAchievements);
 			break;
 		case achievementType.loginAndOut:
-			// The tint uses the sign-in state from before LogIn is called.
+			// The tint follows the sign-in state after LogIn, as in Start.
+			intergrate.CallGFunctions(GooglePlayIntegration.GFunctions.LogIn);
 			if(intergrate.Authenticated){
 				spritePicture.color = Color.white;
 			}else{
 				spritePicture.color = Color.gray;
 			}
-			intergrate.CallGFunctions(GooglePlayIntegration.GFunctions.LogIn);
 			break;
 		}
 	}

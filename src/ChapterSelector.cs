@@ -3,10 +3,12 @@ using UnityEngine;
 public class ChapterSelector : MonoBehaviour
 {
     public TweenPosition[] chapterTween;
+    public UILabel[] starLabels;
     // Use this for initialization
     void Start()
     {
-
+        for (int i = 0; i < starLabels.Length; i++)
+            starLabels[i].text = CountAcquiredStars("Chapter " + (i + 1)) + "/" + CountAvailableStars("Chapter " + (i + 1));
     }
 
     public void startTween(int tweenNumber)

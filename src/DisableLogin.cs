@@ -11,6 +11,10 @@ public class DisableLogin : MonoBehaviour {
 		ProfileEvents.OnLoginFinished += onLoginFinished;
 	}
 
+	void OnDestroy () {
+		ProfileEvents.OnLoginFinished -= onLoginFinished;
+	}
+
 	void onLoginFinished(UserProfile UserProfile, string payload){
 		// Any finished login swaps this object for enableThis.
 		gameObject.SetActive(false);

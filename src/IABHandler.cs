@@ -4,7 +4,7 @@ using UnityEngine;
 /// object is clicked.
 /// </summary>
 public class IABHandler : MonoBehaviour {
-	private void Start () {
+	private void OnEnable () {
 		Soomla.Store.SoomlaStore.StartIabServiceInBg ();
 		
 	}

@@ -13,7 +13,8 @@ public class Profile : MonoBehaviour
 	// Use this for initialization
 	void Start () 
 	{
-
+		if (!isLoggedIn)
+		{
 		ProfileEvents.OnSoomlaProfileInitialized += () => 
 		{
 			SoomlaUtils.LogDebug("ExampleWindow", "SoomlaProfile Initialized !");
@@ -43,8 +44,6 @@ public class Profile : MonoBehaviour
 			SoomlaUtils.LogDebug("ExampleWindow", "User opened rating page");
 		};
 
-		if (!isLoggedIn)
-		{
 			SoomlaProfile.Initialize();
 			isLoggedIn = true;
 		}

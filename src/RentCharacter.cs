@@ -8,9 +8,9 @@ public class RentCharacter : MonoBehaviour {
 	public UILabel rentPriceLabel;
 	public MenuManager menuMan;
 
-	void Start () {
+	void OnEnable () {
 		rentPriceLabel.text = rentPrice.ToString();
-	// The balance is read once here; later clicks check this cached copy, not the store.
+	// The balance is read each time the panel is shown; clicks check this copy.
 	cocoaCount = Soomla.Store.StoreInventory.GetItemBalance(((Soomla.Store.VirtualCurrency)Soomla.Store.StoreInfo.Currencies [0]).ItemId);
 		cocoaLabel.text = cocoaCount.ToString();
 	}

@@ -48,6 +48,8 @@ public class LevelSelectionTests : MenuTest
 		Assert.Equal(90, ChapterSelector.CountAvailableStars("Chapter 1"));
 		Assert.Equal(3, ChapterSelector.CountAcquiredStars("Chapter 1"));
 		Assert.Equal(0, ChapterSelector.CountAcquiredStars("Chapter 2"));
+		Load("LevelSelection");
+		Assert.Equal(new[] { "3/90", "0/90" }, new[] { Text("Stars1"), Text("Stars2") });
 	}
 
 	// Job 15

@@ -166,9 +166,11 @@ public class MenuTests : MenuTest
 	public void RentingSpendsCocoaAndTheRentalRunsOutAfterItsUses()
 	{
 		Load("MainMenu");
-		StoreInventory.GiveItem("currency_koko", 120);
-		Load("MainMenu");
 		Choose(3);
+		Assert.Equal("0", Text("RentCocoaLabel"));
+		Open("CharShopClose");
+		StoreInventory.GiveItem("currency_koko", 120); // the gain shows the panel again
+		Assert.Equal("120", Text("RentCocoaLabel"));
 		Run("click RentButton");
 		Assert.Equal(70, Balance("currency_koko"));
 		Assert.Equal("70", Text("RentCocoaLabel"));

@@ -50,12 +50,14 @@ public class ServiceTests : MenuTest
 		Assert.Equal(Color.white, Find<UISprite>("GoogleLogin").color);
 		Run("click GoogleLogin");
 		Assert.False(PlayGames().Authenticated);
+		Assert.Equal(Color.gray, Find<UISprite>("GoogleLogin").color);
 		Assert.Equal(3, AudioSource.playedAtPoint.FindAll(c => c == "UiBeep").Count);
 		Load("MainMenu");
 		Assert.False(PlayGames().Authenticated);
 		Assert.Equal(Color.gray, Find<UISprite>("GoogleLogin").color);
 		Run("click GoogleLogin");
 		Assert.True(PlayGames().Authenticated);
+		Assert.Equal(Color.white, Find<UISprite>("GoogleLogin").color);
 	}
 
 	[Fact]
@@ -104,9 +106,10 @@ public class ServiceTests : MenuTest
 	{
 		Load("MainMenu");
 		Assert.True(Logged("Profile: initialized"));
+		Load("MainMenu"); // a second visit adds no handlers
 		Run("click LoginButton");
 		Assert.Equal(5, Balance("currency_koko"));
-		Assert.True(Logged("get contacts for: 0"));
+		Assert.Single(EngineHost.LogLines.FindAll(l => l.Contains("get contacts for: 0")));
 		Assert.False(Active("LoginButton"));
 		Assert.True(Active("LoggedIn"));
 		Assert.True(Active("ClickBlocker"));
@@ -128,14 +131,17 @@ public class ServiceTests : MenuTest
 	public void BillingServiceRunsWhileTheShopsAreOpen()
 	{
 		Load("MainMenu");
-		Open("CocoaShopButton");
-		Assert.True(SoomlaStore.IabServiceStarted);
-		Open("CocoaShopButton");
-		Assert.False(SoomlaStore.IabServiceStarted);
-		Choose(3);
-		Assert.True(SoomlaStore.IabServiceStarted);
-		Run("click CharShopClose");
-		Assert.False(SoomlaStore.IabServiceStarted);
+		for (int showing = 0; showing < 2; showing++)
+		{
+			Open("CocoaShopButton");
+			Assert.True(SoomlaStore.IabServiceStarted);
+			Open("CocoaShopButton");
+			Assert.False(SoomlaStore.IabServiceStarted);
+			Choose(showing == 0 ? 3 : 0); // character 4 each time
+			Assert.True(SoomlaStore.IabServiceStarted);
+			Open("CharShopClose");
+			Assert.False(SoomlaStore.IabServiceStarted);
+		}
 	}
 
 	// Job 31

@@ -5,7 +5,7 @@ namespace Soomla.Store.Example
     public class BBBStoreFront : MonoBehaviour {
     
         // Use this for initialization
-        void Start () {
+        void OnEnable () {
     	    // The billing service runs only while this store front is active and stops when it is
     	    // disabled.
     	    SoomlaStore.StartIabServiceInBg();
