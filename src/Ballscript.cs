@@ -39,10 +39,13 @@ public class Ballscript : MonoBehaviour {
 		rigid.velocity *= multiplier;
 	}
 
-	//The kick: the element power on this ball reacts first, then the ball goes along dir
+	//The kick: the element power on this ball reacts first (Tanah keeps the incoming velocity),
+	//then the ball goes along dir, keeping any speed-up the power gave (Taufan)
 	public void SpeedUpBall(Vector3 dir) {
+		float speedBefore = rigid.velocity.magnitude;
 		SendMessage("PowerUpBall2", SendMessageOptions.DontRequireReceiver);
-		rigid.velocity = dir * ballSpeed * kickSpeedMultiplier;
+		float boost = speedBefore > 0f ? rigid.velocity.magnitude / speedBefore : 1f;
+		rigid.velocity = dir * ballSpeed * kickSpeedMultiplier * boost;
 		Invoke("powerDown", powerTime);
 	}
 

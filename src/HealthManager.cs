@@ -94,9 +94,9 @@ public class HealthManager : MonoBehaviour {
 				lifebar.gameObject.SetActive(true);
 			}
             
-            if (useHealthBar && healthBar != null) {
-                // A new health bar object is instantiated each time init runs for a Boss with
-                // useHealthBar set.
+            if (useHealthBar && healthBar != null && healthBarValue == null) {
+                // One floating health bar per Boss with useHealthBar set; it goes with the boss
+                // at its death.
                 GameObject obj = (GameObject) Instantiate(healthBar);
                 healthBarValue = obj.GetComponent<UISlider>();
                 obj.GetComponent<UIFollowTarget>().target = transform;
@@ -140,6 +140,9 @@ public class HealthManager : MonoBehaviour {
             case UnitType.Boss:
                 // Assumes a lifebar is assigned for Boss units.
                 lifebar.gameObject.SetActive(false);
+                if (healthBarValue != null) {
+                    Destroy(healthBarValue.gameObject);
+                }
 
 			    GameManager.ZsceneMan.objectMan.checkEnemyCount();
                 break;
@@ -256,6 +259,9 @@ public class HealthManager : MonoBehaviour {
 			lifepercentage = lifeLeft / maxLife;
 			if (lifebar != null) {
 				lifebar.value = lifepercentage;	
+			}
+			if (healthBarValue != null) {
+				healthBarValue.value = lifepercentage;
 			}
 			if (lifeLeft <= 0) {
 				die();

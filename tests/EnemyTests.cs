@@ -215,11 +215,15 @@ public class EnemyTests : LevelTest
 		Assert.True(Active("BossLifeBar") && Shown("BossHealthBar(Clone)"));
 		Run("send Boss(Clone) takeDamage 5");
 		Assert.Equal(0.75f, Find<UISlider>("BossLifeBar").value);
+		Assert.Single(Object.FindObjectsOfType<UISlider>(), s => s.name == "BossHealthBar(Clone)");
+		Assert.Equal(0.75f, Find<UISlider>("BossHealthBar(Clone)").value);
 		Assert.Equal(1.25f, Find<Transform>("Boss(Clone)").localScale.x, 3); // this chapter's boss grows
 		Assert.Contains("BossEnrage", Find<AudioSource>("SoundSource").played);
 		Until(() => Shown("Minion(Clone)") || Shown("JumpMinion(Clone)"), 2);
 		Run("send Boss(Clone) takeDamage 15");
 		Assert.False(Active("BossLifeBar"));
+		EngineHost.Step(1);
+		Assert.False(Shown("BossHealthBar(Clone)"));
 		Until(() => Active("WinScreen"), 10);
 		Assert.Equal("Enemy destroyed : Boss", Text("TallyScore"));
 	}

@@ -269,15 +269,20 @@ public class PlayTests : LevelTest
 		Place(ball, Player.position + new Vector3(1, 0, 2), new Vector3(0, 0, -8));
 		Tap();
 		Vector3 kicked = ball.position;
+		Ballscript b = ball.GetComponent<Ballscript>();
+		float kick = b.ballSpeed * b.kickSpeedMultiplier, speed = Body(ball).velocity.magnitude; // kick: at most, along a unit vector
 		EngineHost.Step(1);
 		switch (character)
 		{
 			case 1: Assert.Equal(1, PetirPower.chargePower); break;
-			case 2: Player.position += Vector3.right; EngineHost.Step(1); Near(kicked + Vector3.right, ball.position); break; // carried by the hero
+			case 2: // carried by the hero, then thrown forward
+				Player.position += Vector3.right; EngineHost.Step(1); Near(kicked + Vector3.right, ball.position);
+				Until(() => !ball.Find("PowerEffect").gameObject.activeSelf, 2);
+				Assert.True(Body(ball).velocity.z > 0); break;
 			case 3: Assert.True(Body(ball).velocity.x < 0); break; // drawn toward the hero
 			case 4: Assert.True(Shown("ThunderShot(Clone)")); break;
-			case 5: Run("wait 1"); Assert.True(Shown("EarthWall(Clone)")); break;
-			case 6: Assert.True(ball.GetComponent<BoxCollider>().enabled); break;
+			case 5: Assert.InRange(speed, 0.9f * kick, kick); Run("wait 1"); Assert.True(Shown("EarthWall(Clone)")); break;
+			case 6: Assert.True(ball.GetComponent<BoxCollider>().enabled); Assert.InRange(speed, 0.9f * kick * b.kickSpeedMultiplier, kick * b.kickSpeedMultiplier); break;
 		}
 	}
 
