@@ -10,8 +10,9 @@ using PathologicalGames;
 /// </summary>
 public static partial class Scenes
 {
-	// Boxes are tall in y: the stand-in has no gravity to settle blockers spawned 2 up, enemies
-	// respawned 3 up or thrown minions on the ground, so the field works as a plane.
+	// Boxes are tall in y, so blockers spawned 2 up and enemies respawned 3 up (y frozen) still
+	// meet the ball: the field works as a plane. The ground's top is at -LvH / 2, so a unit with y
+	// free (a thrown or jumping minion) stands on it at y 0.
 	const float LvH = 6f;
 	const RigidbodyConstraints LvFlat = RigidbodyConstraints.FreezePositionY | RigidbodyConstraints.FreezeRotation;
 
@@ -54,7 +55,7 @@ public static partial class Scenes
 			eb.rocketLogic = b == "Rocket";
 			if (eb.rocketLogic) go.AddComponent<FS_ShadowSimple>();
 			if (b == "StunBullet") eb.stunPlayer = 1.5f;
-			LvBody(go, false, RigidbodyConstraints.None);
+			LvBody(go, false, RigidbodyConstraints.None).useGravity = false;
 			LvSphere(go, 0.4f, true);
 			bullets[b] = go.transform;
 		}
@@ -116,6 +117,7 @@ public static partial class Scenes
 		minion.GetComponent<HealthManager>().explodingDeath = true;
 		GameObject jumper = LvEnemy("JumpMinion", EnemyMove.moveType.jumping, false, 1, boom);
 		jumper.GetComponent<EnemyMove>().chasePlayer = true;
+		minion.GetComponent<Rigidbody>().constraints = jumper.GetComponent<Rigidbody>().constraints = RigidbodyConstraints.FreezeRotation; // they arc and hop
 
 		GameObject boss = LvEnemy("Boss", EnemyMove.moveType.patrolling, true, 20, boom);
 		{
@@ -219,6 +221,9 @@ public static partial class Scenes
 		sm.AddComponent<AudioSource>();
 		scn.camAnim = sm.AddComponent<Animator>();
 		WallManager wm = sm.AddComponent<WallManager>();
+		GameObject ground = Obj("Ground");
+		ground.transform.position = new Vector3(0, -LvH / 2 - 0.5f, 0);
+		LvBox(ground, 60f, 60f, false).size = new Vector3(60f, 1f, 60f);
 		wm.walls = new[] { LvWall("WallLeft", -15f, 0f, 10f, 40f), LvWall("WallRight", 15f, 0f, 10f, 40f),
 			LvWall("WallTop", 0f, 14.5f, 40f, 10f), LvWall("WallBottom", 0f, -14f, 40f, 10f) };
 		foreach (string pool in new[] { "GameSingleton", "LevelDesign", "UIPool" }) Obj(pool, sm.transform).AddComponent<SpawnPool>();
@@ -444,7 +449,7 @@ public static partial class Scenes
 
 		GameObject ball = Prefab(el + "Ball", "Ball");
 		ball.AddComponent<Ballscript>().ballSpeed = ps.ProjectileSpeed;
-		LvBody(ball, false, LvFlat);
+		LvBody(ball, false, LvFlat).useGravity = false;
 		LvSphere(ball, 0.5f, false);
 		GameObject fx = Obj("PowerEffect", ball.transform, null, false);
 		AudioClip power = Clip(el + "Power");
@@ -491,7 +496,7 @@ public static partial class Scenes
 		Ballscript b = go.AddComponent<Ballscript>();
 		b.typeOfBall = Ballscript.BallType.SpecialBall;
 		b.ballSpeed = 10f;
-		LvBody(go, false, LvFlat);
+		LvBody(go, false, LvFlat).useGravity = false;
 		if (radius > 0f) LvSphere(go, radius, false);
 		return go.transform;
 	}

@@ -327,9 +327,7 @@ public class EnemyMove : MonoBehaviour {
 
             }
 
-            // Stored as Vector2 then widened, so z ends up in y and currentPost.z becomes 0 after
-            // the first step.
-            currentPost = new Vector2(transform.position.x,transform.position.z) ;
+            currentPost = transform.position;
 
             distance = targetPost  - currentPost;
             transform.position = transform.position + direction * Time.deltaTime * moveSpeedModifier;

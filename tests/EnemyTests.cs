@@ -150,17 +150,30 @@ public class EnemyTests : LevelTest
 	}
 
 	[Fact]
-	public void ThrownJumpMinionHopsUpAndMakesForTheHero()
+	public void ThrownMinionsLandAndTheJumperHopsAtTheHeroThenGoesBack()
 	{
 		Begin("Level 15");
-		Find<EnemySpawner>("Boss(Clone)").throwSpawner(1, Vector3.zero);
-		EngineHost.Step(1);
-		Transform minion = Find<Transform>("JumpMinion(Clone)");
-		Vector3 from = minion.position;
+		EnemySpawner boss = Find<EnemySpawner>("Boss(Clone)");
+		boss.throwSpawner(1, Vector3.zero);
+		Run("wait 1");
+		Transform jumper = Find<Transform>("JumpMinion(Clone)");
+		Vector3 from = jumper.position;
+		Assert.Equal(0f, from.y, 2); // dropped onto the field
 		Run("send JumpMinion(Clone) startMoving", "wait 0.5");
-		Assert.Equal(10f, Body(minion).velocity.y);
-		Assert.True(minion.position.z < from.z - 4 && Mathf.Abs(minion.position.x) < Mathf.Abs(from.x));
-		Assert.DoesNotContain("Walking", minion.GetComponentInChildren<Animator>().triggers); // it chases
+		Assert.True(jumper.position.y > 3 && jumper.position.z < from.z - 4 && Mathf.Abs(jumper.position.x) < Mathf.Abs(from.x));
+		Assert.DoesNotContain("Walking", jumper.GetComponentInChildren<Animator>().triggers); // it chases
+		Until(() => Body(jumper).velocity.y < 0, 1);
+		Until(() => !jumper.GetComponent<EnemyAI>().isMoving, 3); // the jump ends, then it is back at its start
+		Assert.True(jumper.position.z > 6);
+
+		boss.throwSpawner(0, Vector3.up);
+		EngineHost.Step(1);
+		Transform minion = Find<Transform>("Minion(Clone)");
+		Until(() => minion.position.y > 2, 1);
+		Until(() => Body(minion).velocity.y == 0f, 2);
+		Assert.Equal(0f, minion.position.y, 2);
+		Place(Shoot(), minion.position + new Vector3(0, 0.5f, -1.5f), new Vector3(0, 0, 8));
+		Until(() => Health("Minion(Clone)").lifeLeft == 0, 0.5f);
 	}
 
 	[Fact]

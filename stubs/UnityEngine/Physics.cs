@@ -1,6 +1,7 @@
 // Stand-in for the engine's physics (Physics, Rigidbody, colliders, Collision, RaycastHit, Ray,
-// Plane). A plain stand-in with no gravity: bodies move by their velocity, colliders are world
-// axis-aligned boxes, overlaps that start send OnTriggerEnter/OnCollisionEnter and bounce.
+// Plane). A plain stand-in: gravity, bodies move by their velocity, colliders are world
+// axis-aligned boxes, overlaps that start send OnTriggerEnter/OnCollisionEnter and bounce; a
+// falling body lands on what is under it and rests there, without bouncing.
 using System;
 using System.Collections.Generic;
 using System.Runtime.CompilerServices;
@@ -177,6 +178,8 @@ namespace UnityEngine
 
 	public static class Physics
 	{
+		public static Vector3 gravity = new Vector3(0f, -9.81f, 0f);
+
 		// Unordered pair of colliders compared by reference.
 		struct Pair : IEquatable<Pair>
 		{
@@ -216,6 +219,8 @@ namespace UnityEngine
 				if (rb.isKinematic)
 					continue;
 				Transform t = rb.transform;
+				if (rb.useGravity && !rb.Frozen(RigidbodyConstraints.FreezePositionY))
+					rb.velocity += gravity * step;
 				Vector3 d = rb.velocity * step;
 				if (rb.Frozen(RigidbodyConstraints.FreezePositionX)) d.x = 0f;
 				if (rb.Frozen(RigidbodyConstraints.FreezePositionY)) d.y = 0f;
@@ -293,6 +298,30 @@ namespace UnityEngine
 				Send(a, "OnCollisionEnter", new Collision { collider = b, rigidbody = rb, relativeVelocity = vb - va });
 				Send(b, "OnCollisionEnter", new Collision { collider = a, rigidbody = ra, relativeVelocity = va - vb });
 			}
+			foreach (Pair p in now)
+			{
+				Land(p.a, p.b);
+				Land(p.b, p.a);
+			}
+		}
+
+		// A body with gravity that has sunk a little into the top of another collider stands on it:
+		// no downward speed, and its box just meets the top.
+		static void Land(Collider c, Collider under)
+		{
+			Rigidbody rb = c.attachedRigidbody;
+			if (!Alive(c) || !Alive(under) || c.isTrigger || under.isTrigger || rb == null || rb.isKinematic || !rb.useGravity
+				|| rb.Frozen(RigidbodyConstraints.FreezePositionY) || ReferenceEquals(rb, under.attachedRigidbody))
+				return;
+			Vector3 cc, ec, cu, eu;
+			c.GetBox(out cc, out ec);
+			under.GetBox(out cu, out eu);
+			Vector3? ov = Overlap(cc, ec, cu, eu);
+			if (ov == null || cc.y <= cu.y || ov.Value.y >= ov.Value.x || ov.Value.y >= ov.Value.z)
+				return;
+			if (rb.velocity.y < 0f)
+				rb.velocity = new Vector3(rb.velocity.x, 0f, rb.velocity.z);
+			rb.transform.position += Vector3.up * (ov.Value.y + 0.0001f);
 		}
 
 		// Enabled colliders on active objects.
@@ -334,8 +363,9 @@ namespace UnityEngine
 		}
 
 		// Picks the axis the boxes entered along (the one whose overlap the relative velocity made
-		// most recently; least overlap when not moving), reverses each moving body's velocity on it
-		// when heading into the other, and pushes the moving bodies out along it.
+		// most recently, y only when its overlap is the least; least overlap when not moving), reverses each moving body's velocity on it
+		// when heading into the other (along y it stops: no bounce), and pushes the moving bodies
+		// out along it (a landing body is left to Land).
 		static void Bounce(Collider a, Collider b, Rigidbody ra, Rigidbody rb, Vector3 rel)
 		{
 			Vector3 ca, ea, cb, eb;
@@ -350,7 +380,7 @@ namespace UnityEngine
 			for (int k = 0; k < 3; k++)
 			{
 				float speed = Mathf.Abs(At(rel, k));
-				if (speed > 1e-6f && At(o, k) / speed < best)
+				if (speed > 1e-6f && At(o, k) / speed < best && (k != 1 || o.y < Mathf.Min(o.x, o.z)))
 				{
 					best = At(o, k) / speed;
 					axis = k;
@@ -377,8 +407,9 @@ namespace UnityEngine
 				return;
 			float v = At(body.velocity, axis);
 			if (v * towardOther > 0f)
-				body.velocity -= Axis(axis, 2f * v);
-			body.transform.position += Axis(axis, towardOther > 0f ? -push : push);
+				body.velocity -= Axis(axis, (axis == 1 ? 1f : 2f) * v);
+			if (axis != 1 || towardOther > 0f)
+				body.transform.position += Axis(axis, towardOther > 0f ? -push : push);
 		}
 
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = float.PositiveInfinity)
