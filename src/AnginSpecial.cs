@@ -34,7 +34,7 @@ public class AnginSpecial : MonoBehaviour {
 
 			Vector3 direction = ball.forward;
 			Vector3 newDirection = Quaternion.Euler(0, randomAngle, 0) * direction;
-			Quaternion Brotation = Quaternion.Euler(newDirection);
+			Quaternion Brotation = Quaternion.LookRotation(newDirection);
 
 			//spawn clone ball
 			cloneBall = PoolManager.Pools["GameSingleton"].Spawn(specialProjectile
@@ -50,6 +50,7 @@ public class AnginSpecial : MonoBehaviour {
 			// Clones are 0.2 seconds apart, so 5 clones take 0.8 seconds in all.
 			yield return new WaitForSeconds (0.2f);
 		}
+		disablePower();
 	}
 
 	void disablePower(){

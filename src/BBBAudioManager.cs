@@ -57,6 +57,7 @@ public class BBBAudioManager : MonoBehaviour {
         }
         else
         {
+            SceneManager.onInitialized -= delayedBGM;
             SceneManager.onInitialized += delayedBGM;
         }
 		

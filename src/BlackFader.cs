@@ -29,7 +29,7 @@ public class BlackFader : MonoBehaviour {
 		// 0.5 s, each frame adds 2 × deltaTime.
 		if (targetAlpha - fader.alpha < -0.01f || targetAlpha - fader.alpha > 0.01f){
 			float newAlpha = fader.alpha + ((targetAlpha - oriAlpha) * Time.deltaTime / fadeDuration);
-			fader.alpha = newAlpha;
+			fader.alpha = Mathf.Clamp(newAlpha, Mathf.Min(oriAlpha, targetAlpha), Mathf.Max(oriAlpha, targetAlpha));
 			
 		}
 	

@@ -74,6 +74,9 @@ public class EnemyBullet : MonoBehaviour {
 
     public void bulletFiringLogic(Transform shooter)
     {
+        // A redirect sends the bullet back the way it came.
+        temp = -rigid.velocity;
+
         if (collideWithWall)
         {
             GameManager.ZwallMan.enableCollideWithWalls(this.gameObject);

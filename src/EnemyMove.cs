@@ -177,7 +177,10 @@ public class EnemyMove : MonoBehaviour {
                 if (!lookAtTarget)
                 {
                     transform.LookAt(transform.position + direction);
-                    GetComponent<EnemyAI>().controller.SetTrigger("Walking");
+                    if (GetComponent<EnemyAI>().controller != null)
+                    {
+                        GetComponent<EnemyAI>().controller.SetTrigger("Walking");
+                    }
                 }
             }
 
@@ -307,7 +310,10 @@ public class EnemyMove : MonoBehaviour {
         if (!chasePlayer)
         {
             targetPost.x = currentPost.x;
-            GetComponent<EnemyAI>().controller.SetTrigger("Walking");
+            if (GetComponent<EnemyAI>().controller != null)
+            {
+                GetComponent<EnemyAI>().controller.SetTrigger("Walking");
+            }
         }
         
         Vector3 direction = targetPost - currentPost ;

@@ -30,8 +30,8 @@ public class EnemyShield : MonoBehaviour {
     {
         // OnEnable starts the cycle while Start later forces the shield off, so the first toggle
         // comes after shieldTimer times 3 seconds.
-        StartCoroutine("swappingShield");
         wait = true;
+        StartCoroutine("swappingShield");
     }
 
     void OnDisable()

@@ -133,9 +133,8 @@ public class EnemyShoot : MonoBehaviour {
         tempShootMechanic.bulletDuration = bulletDuration;
         tempShootMechanic.shootEffect = shootEffect;
         tempShootMechanic.attackSound = attackSound;
-        // Reads bullet directly, so a null bullet throws here even though Start guards the earlier
-        // scale read.
-        tempShootMechanic.defaultScale = bullet.localScale;
+        // Start has read defaultScale from the bullet, when there is one.
+        tempShootMechanic.defaultScale = defaultScale;
     }
 
     /// <summary>
@@ -196,6 +195,7 @@ public class EnemyShoot : MonoBehaviour {
         bulletDuration = mechanic.bulletDuration;
         shootEffect = mechanic.shootEffect;
         attackSound = mechanic.attackSound;
+        defaultScale = mechanic.defaultScale;
     }
 
 
@@ -314,14 +314,14 @@ public class EnemyShoot : MonoBehaviour {
                 break;
             case shootType.sweep :
             
-                bulletDirection = enemyMan.target.position - transform.position;
+                bulletDirection = enemyMan.target.position;
                 transform.LookAt(new Vector3(enemyMan.target.position.x, transform.position.y, enemyMan.target.position.z));
                 while (bulletShot < bulletCount)
                 {
                     // bulletShot is a float but bulletCount / 2 is integer division, so with
-                    // bulletCount 5 the divisor is 2 and the offset runs 5, 2.5, 0, -2.5, -5; with
-                    // bulletCount 1 the divisor is 0 and the result is infinite.
-                    spawnBullet(bulletDirection + Vector3.right * 5 * (1 - bulletShot / (bulletCount / 2))  );
+                    // bulletCount 5 the divisor is 2 and the offset runs 5, 2.5, 0, -2.5, -5; a
+                    // single bullet goes straight at the target.
+                    spawnBullet(bulletDirection + Vector3.right * 5 * (bulletCount > 1 ? 1 - bulletShot / (bulletCount / 2) : 0)  );
                     bulletShot++;
                     yield return new WaitForSeconds(bulletGap);
 
@@ -332,9 +332,8 @@ public class EnemyShoot : MonoBehaviour {
                 transform.LookAt(new Vector3(enemyMan.target.position.x, transform.position.y, enemyMan.target.position.z));
                 while (bulletShot < bulletCount)
                 {
-                    // The jitter is added to the original vector, so each bullet aims at roughly
-                    // twice bulletDirection, turned by at most 15 degrees either way.
-                    spawnBullet(bulletDirection + Quaternion.Euler(0, UnityEngine.Random.Range(-15f, 15f), 0) * bulletDirection);
+                    // Each bullet aims at the target, turned by at most 15 degrees either way.
+                    spawnBullet(transform.position + Quaternion.Euler(0, UnityEngine.Random.Range(-15f, 15f), 0) * bulletDirection);
                     bulletShot++;
                     yield return new WaitForSeconds(bulletGap);
 
@@ -377,9 +376,9 @@ public class EnemyShoot : MonoBehaviour {
                 float maxRange = UnityEngine.Random.Range(3f, 9f);
                 while (bulletShot < bulletCount)
                 {
-                    // Same integer division as sweep: bulletCount 1 divides by zero, and maxRange
-                    // above never feeds into the offset.
-                    spawnBullet(bulletDirection + Vector3.right * 5 * (1 - bulletShot / (bulletCount / 2)));
+                    // Same integer division as sweep, and maxRange above never feeds into the
+                    // offset.
+                    spawnBullet(bulletDirection + Vector3.right * 5 * (bulletCount > 1 ? 1 - bulletShot / (bulletCount / 2) : 0));
                     bulletShot++;
                     yield return new WaitForSeconds(bulletGap);
 
@@ -470,6 +469,7 @@ public class EnemyShoot : MonoBehaviour {
             // the scale is set after that is scheduled, on the same transform.
             PoolManager.Pools["GameSingleton"].Despawn(bulletFired, bulletDuration);
             bulletFired.localScale = defaultScale * bulletScaleMultiplier;
+            bulletFired.GetComponent<EnemyBullet>().bulletFiringLogic(transform);
 
         }
 
@@ -508,13 +508,9 @@ public class EnemyShoot : MonoBehaviour {
                 //stretch the bullet to shoot further in distance
 
                 bulletFired.localScale = defaultScale * bulletScaleMultiplier;
+                bulletFired.GetComponent<EnemyBullet>().bulletFiringLogic(transform);
             }
         
         }
-
-        // Only the last bullet spawned in this call is passed to bulletFiringLogic; with several
-        // cannons the earlier ones are skipped, and an empty cannon array still reaches here
-        // through the single-spawn branch.
-        bulletFired.GetComponent<EnemyBullet>().bulletFiringLogic(transform);
     }
 }

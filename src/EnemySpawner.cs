@@ -27,12 +27,12 @@ public class EnemySpawner : MonoBehaviour
         rigidbody.velocity = direction * this.spawnSpeed;
         transform.GetComponent<HealthManager>().ignoreCounting = true;
 
-        StartCoroutine("restoreConstraint", rigidbody);
+        StartCoroutine(restoreConstraint(rigidbody, this.tempConstraint));
     }
-    IEnumerator restoreConstraint(Rigidbody body)
+    IEnumerator restoreConstraint(Rigidbody body, RigidbodyConstraints constraint)
     {
         yield return new WaitForSeconds(2);
-        body.constraints = tempConstraint;
+        body.constraints = constraint;
     }
     private void enrageLogic()
     {

@@ -171,13 +171,6 @@ public class HealthManager : MonoBehaviour {
                 blockerMan.checkDrop();
                 displayScore();
                 
-            	// Unlike the shared effect above, this does not check deathEffect for null, so
-            	// blockers need one assigned.
-            	ParticleSystem boom2 = Instantiate(deathEffect,transform.position,Quaternion.identity) as ParticleSystem;
-            	boom2.Play();
-
-                GameManager.AudioPlay(deathSound);
-
                 intergrate.ActivateAchievement(GooglePlayIntegration.AchievementNames.BoxesDestroyed);
                 PoolManager.Pools["LevelDesign"].Despawn(transform);
                 break;

@@ -162,9 +162,9 @@ public class LevelManager : MonoBehaviour {
 	
 	public int UniqueRandomInt (int min, int max) {
 		int current = Random.Range(min, max);
-		// Loops until it finds an unused value, so the range must hold more values than usedValues
-		// already has.
-		while (usedValues.Contains(current)) {
+		// Loops until it finds an unused value; once every value in the range is used, the last
+		// pick is returned.
+		while (usedValues.Contains(current) && usedValues.Count < max - min) {
 			current = Random.Range (min, max);
 		}
 		return current;
@@ -202,8 +202,7 @@ public class LevelManager : MonoBehaviour {
 			if (blockerScript != null) {
 				string searchedBlocker;
 				
-		      	// boxCount goes up for every child, not only blockers, so it matches child indices
-		      	// here, not how many blockers came before.
+		      	// boxCount counts the blockers before this one, as countBlocker's picks do.
 		      	if (checkAvailableBonus (boxCount)) {
 					searchedBlocker = "BonusBlocker";
 				} else {
@@ -220,8 +219,8 @@ public class LevelManager : MonoBehaviour {
 						yield return new WaitForSeconds(0.05f);					
 					}
 				}
+				boxCount++;
 			}
-			boxCount++;                                                                 
 		}
         	
 		yield return new WaitForSeconds (0.4f);

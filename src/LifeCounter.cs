@@ -9,6 +9,8 @@ public class LifeCounter : MonoBehaviour {
 
 	public void setLifeCount(int lifeCount)
     {
+        // A life given back within the second keeps its icon.
+        StopCoroutine("delayedDisable");
         for (int a = 0; a < lifeImage.Length; a++)
         {
             if (lifeImage[a].activeInHierarchy)
@@ -23,6 +25,7 @@ public class LifeCounter : MonoBehaviour {
                 else
                 {
                     lifeImage[a].SetActive(true);
+                    lifeImage[a].GetComponent<TweenScale>().PlayForward();
                 }
             }
             else

@@ -28,7 +28,7 @@ public class ModelDetail : MonoBehaviour {
     {
 		//check if model selection is active 
 		//   (to ensure that the detail button only works when the menu is visible)
-        if (menuMan.menuState == 3)
+        if (menuMan.menuState == 3 && clickAble)
         {
 			modelStats.SetActive(true);//show the model details
 

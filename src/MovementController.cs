@@ -172,7 +172,7 @@ public class MovementController : MonoBehaviour {
 					// which triggers Slide. playerMove then scales this by moveSpeed again.
 					changeX = changeX * Time.fixedDeltaTime * clickMoveSpeed;
 					changeX = Mathf.Clamp(changeX, -1.0f, 1.0f);
-                    if(changeX>0.8f || changeX< -0.8f)
+                    if((changeX>0.8f || changeX< -0.8f) && GameManager.ZplayMan.playerAnim != null)
                     {
                         GameManager.ZplayMan.playerAnim.SetTrigger("Slide");
                     }

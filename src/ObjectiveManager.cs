@@ -274,7 +274,7 @@ public class ObjectiveManager : MonoBehaviour {
 		if(enemyLeft <= 1 && isWinning == false){
 				isWinning = true;
 				StartCoroutine("bonusMode");
-		}else if(enemyKilled >= enemyCounter){
+		}else if(enemyKilled >= enemyCounter && isWinning == false){
 			isWinning = true;
 			StartCoroutine("bonusMode");
 		}
@@ -359,7 +359,7 @@ public class ObjectiveManager : MonoBehaviour {
 			MadLevelManager.MadLevelProfile.SetLevelBoolean(MadLevelManager.MadLevel.currentLevelName,"star_2",true);
 			BBBSingleton.instance.lastLevelStar +=1;
 		}
-		int tempScore = GameManager.ZguiMan.currectScore + (enemyCounter *1000) + 
+		int tempScore = GameManager.ZguiMan.currectScore + ((enemyCounter == 20 ? enemyCounter : enemyCounter - enemyLeft) *1000) + 
 			((int) (targetTime - GameManager.ZsceneMan.timeCounter) * 10) + (lifeLeft * 10000);
 		if(tempScore >= targetScore2){
 			MadLevelManager.MadLevelProfile.SetLevelBoolean(MadLevelManager.MadLevel.currentLevelName,"star_3",true);

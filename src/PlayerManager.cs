@@ -33,6 +33,7 @@ public class PlayerManager : MonoBehaviour {
 	public int maxBall = 1;
 	bool tempMove,tempAim,tempKick,tempShoot;
 	bool tempDied;
+	bool isStunned;
 
 	void OnEnable()
 	{
@@ -79,6 +80,7 @@ public class PlayerManager : MonoBehaviour {
 	}
 	
 	public void stunPlayer(float timer){
+		StopCoroutine("stunning");
 		StartCoroutine("stunning",timer);
 		playerAnim.SetBool("Stunned",true);
 		// The stun animation speed scales with duration, so 1 s plays at 3.5 times speed; zero
@@ -89,8 +91,13 @@ public class PlayerManager : MonoBehaviour {
 		}
 	}
 	IEnumerator stunning(float timer){
-		disableInput();
+		// A stun that replaces a running one keeps the flags saved before the first.
+		if(!isStunned){
+			disableInput();
+		}
+		isStunned = true;
 		yield return new WaitForSeconds(timer);
+		isStunned = false;
 		enableInput();
 		playerAnim.SetBool("Stunned",false);
 	}
@@ -189,7 +196,6 @@ public class PlayerManager : MonoBehaviour {
 			specialMode(false);
 		}else{
 			specialMode(false);
-			GameManager.ZsceneMan.StartAiming();
 		}
 	}
 	void damageTaken(){

@@ -71,8 +71,7 @@ public class PowerManager : MonoBehaviour
 
     void doubleClick(Vector2 clickPost)
     {
-        // Fires only at exactly maxPower; addPower clamps to maxPower only while PowerGraphic is
-        // assigned.
+        // Fires only at exactly maxPower; addPower clamps to maxPower.
         if (currentPower == maxPower)
         {
             if (SceneManager.GameState == GameManager.gameState.Playing)
@@ -105,9 +104,9 @@ public class PowerManager : MonoBehaviour
 
             if (currentPower >= maxPower)
             {
+                currentPower = maxPower;
                 if (PowerGraphic != null)
                 {
-                    currentPower = maxPower;
                     PowerGraphic.SetActive(true);
                 }
             }

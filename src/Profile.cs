@@ -35,7 +35,7 @@ public class Profile : MonoBehaviour
 
 			if (contactsData.HasMore)
 			{
-				SoomlaProfile.GetContacts(targetProvider, 0, string.Empty);
+				SoomlaProfile.GetContacts(targetProvider, contactsData.PageNumber + 1, string.Empty);
 			}
 		};
 

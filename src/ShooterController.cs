@@ -184,13 +184,13 @@ public class ShooterController : MonoBehaviour {
 		GameObject ball = GameObject.FindGameObjectWithTag("Ball");
 		Vector3 shooterForward = ball.transform.forward;
 		Vector3 rightForward = Quaternion.Euler(0, -120, 0) * shooterForward;
-		Quaternion rotation = Quaternion.Euler(rightForward);
+		Quaternion rotation = Quaternion.LookRotation(rightForward);
 		Transform ball2 = PoolManager.Pools["GameSingleton"].Spawn(playerBall, ball.transform.position, rotation);
 		ball2.GetComponent<Rigidbody>().velocity = rightForward * ball.GetComponent<Ballscript>().ballSpeed;
 
 		shooterForward = ball.transform.forward;
 		Vector3 leftForward = Quaternion.Euler(0, 120, 0) * shooterForward;
-		rotation = Quaternion.Euler(leftForward);
+		rotation = Quaternion.LookRotation(leftForward);
 		Transform ball3 = PoolManager.Pools["GameSingleton"].Spawn(playerBall, ball.transform.position, rotation);
 		ball3.GetComponent<Rigidbody>().velocity = leftForward * ball.GetComponent<Ballscript>().ballSpeed;
 	}

@@ -29,8 +29,10 @@ public class TaufanSpecial : MonoBehaviour {
 		Vector3 power = ball.position - GameManager.ZplayMan.transform.position;
 
 		cloneBall.GetComponent<Rigidbody>().velocity = power * 30.0f;
-		// The projectile returns to the pool after 5 seconds, whatever it has hit.
+		// The projectile returns to the pool after 5 seconds, whatever it has hit, and special
+		// mode ends then.
 		PoolManager.Pools["GameSingleton"].Despawn(cloneBall, 5.0f);
+		Invoke("disablePower", 5.0f);
 	}
 
 	void disablePower()

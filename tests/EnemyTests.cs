@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using PathologicalGames;
 using UnityEngine;
 using Xunit;
@@ -19,6 +20,18 @@ public class EnemyTests : LevelTest
 		Assert.Equal(0.9f, Find<UISlider>("LifeBar").value, 3);
 		Until(() => grunt.position.z < 0, 4);
 		Until(() => grunt.position.z > 6, 3);
+	}
+
+	[Fact]
+	public void RedirectedBulletFliesBackTheWayItCame()
+	{
+		Begin("Level 1");
+		Run("send Grunt(Clone) aiming");
+		Until(() => Shown("Bullet(Clone)"), 2);
+		Transform shot = Find<Transform>("Bullet(Clone)");
+		Assert.True(Body(shot).velocity.z < -5);
+		shot.GetComponent<EnemyBullet>().holdAndRedirect(Player.position);
+		Assert.True(Body(shot).velocity.z > 4);
 	}
 
 	[Fact]
@@ -77,6 +90,19 @@ public class EnemyTests : LevelTest
 	}
 
 	[Fact]
+	public void StunOnAStunStillGivesTheHeroItsInputBack()
+	{
+		Begin("Level 1");
+		GameManager.ZplayMan.stunPlayer(1f);
+		EngineHost.Step(1);
+		GameManager.ZplayMan.stunPlayer(1f);
+		Run("wait 0.9");
+		Assert.False(GameManager.ZplayMan.moveCont.isPlayerMove);
+		Run("wait 0.2");
+		Assert.True(GameManager.ZplayMan.moveCont.isPlayerMove);
+	}
+
+	[Fact]
 	public void MushroomFlattensWhenHitAndGrowsBack()
 	{
 		Begin("Level 1");
@@ -114,6 +140,9 @@ public class EnemyTests : LevelTest
 			Near(post, new Vector3(shocker.transform.position.x, 0, shocker.transform.position.z), 1.2f);
 		}
 		Assert.Contains("Walking", shocker.controller.triggers);
+		shocker.controller = null; // a patroller without an animator walks its posts too
+		Run("send Shocker(Clone) startMoving");
+		Until(() => !shocker.isMoving, 5);
 	}
 
 	[Fact]
@@ -165,6 +194,10 @@ public class EnemyTests : LevelTest
 		Until(() => Body(jumper).velocity.y < 0, 1);
 		Until(() => !jumper.GetComponent<EnemyAI>().isMoving, 3); // the jump ends, then it is back at its start
 		Assert.True(jumper.position.z > 6);
+		jumper.GetComponent<EnemyAI>().controller = null; // nor does a jumper without an animator that keeps its lane
+		jumper.GetComponent<EnemyMove>().chasePlayer = false;
+		Run("send JumpMinion(Clone) startMoving");
+		Until(() => !jumper.GetComponent<EnemyAI>().isMoving, 4);
 
 		boss.throwSpawner(0, Vector3.up);
 		EngineHost.Step(1);
@@ -174,6 +207,56 @@ public class EnemyTests : LevelTest
 		Assert.Equal(0f, minion.position.y, 2);
 		Place(Shoot(), minion.position + new Vector3(0, 0.5f, -1.5f), new Vector3(0, 0, 8));
 		Until(() => Health("Minion(Clone)").lifeLeft == 0, 0.5f);
+	}
+
+	/// <summary>Where each new bullet of that name crosses the hero's line (z = -4), in the order fired.</summary>
+	static List<float> Crossings(string bullet, float seconds)
+	{
+		HashSet<Transform> seen = new HashSet<Transform>();
+		List<float> xs = new List<float>();
+		for (float t = 0; t < seconds; t += EngineHost.FrameTime, EngineHost.Step(1))
+			foreach (GameObject go in GameObject.FindGameObjectsWithTag("Bullet"))
+				if (go.name == bullet && Body(go.transform).velocity != Vector3.zero && seen.Add(go.transform))
+				{
+					Vector3 p = go.transform.position, v = Body(go.transform).velocity;
+					xs.Add(p.x + v.x * (-4 - p.z) / v.z);
+				}
+		return xs;
+	}
+
+	[Fact]
+	public void SweepAndSpreadAimAtTheHeroWhereverTheShooterStands()
+	{
+		Begin("Level 16");
+		Transform shocker = Find<Transform>("Shocker(Clone)");
+		shocker.position = new Vector3(6, shocker.position.y, 6);
+		Run("send Shocker(Clone) aiming");
+		float[] sweep = Crossings("StunBullet(Clone)", 1.5f).ToArray();
+		Assert.Equal(3, sweep.Length);
+		for (int i = 0; i < 3; i++) Assert.InRange(sweep[i], 4.5f - 5 * i, 5.5f - 5 * i); // from 5 right of the hero to 5 left
+		Objective.ClearScreen();
+		Find<EnemyShoot>("Shocker(Clone)").bulletCount = 1;
+		Run("send Shocker(Clone) aiming");
+		Assert.InRange(Crossings("StunBullet(Clone)", 1f)[0], -0.5f, 0.5f); // a single one goes straight at the hero
+
+		Begin("Level 76");
+		Player.position = new Vector3(8, Player.position.y, -4);
+		Transform burster = Find<Transform>("Burster(Clone)");
+		burster.position = new Vector3(8, burster.position.y, 0);
+		Run("send Burster(Clone) aiming");
+		foreach (float x in Crossings("BigBullet(Clone)", 1.5f)) Assert.InRange(x, 6.5f, 9.5f); // within 15 degrees
+	}
+
+	[Fact]
+	public void EnemyWithoutABulletStillSetsItsWeaponUp()
+	{
+		Begin("Level 1");
+		GameObject grunt = Find<Transform>("Grunt(Clone)").gameObject;
+		grunt.SetActive(false);
+		grunt.GetComponent<EnemyShoot>().bullet = null;
+		Object.Instantiate(grunt).SetActive(true);
+		EngineHost.Step(1);
+		Assert.False(Logged("NullReferenceException"));
 	}
 
 	[Fact]

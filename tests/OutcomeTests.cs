@@ -191,6 +191,7 @@ public class OutcomeTests : LevelTest
 	public void EndlessShowsItsHighScoreAndAClearedCycleRestartsWithANewLayout()
 	{
 		PlayerPrefs.SetInt("highScore1", 2500);
+		EngineHost.SeedRandom(1); // a layout with two enemies
 		Enter("Endless 1");
 		Assert.Equal(new[] { "Endless Mode", "Survive!", "Time Limit : 120 seconds.", "Highscore: 2500" },
 			new[] { Text("LevelName"), Text("LevelObject"), Text("LevelObject2"), Text("LevelObject3") });
@@ -198,7 +199,9 @@ public class OutcomeTests : LevelTest
 		Until(() => State == GameManager.gameState.Aiming);
 		Shoot();
 		ParkBall();
-		GameObject.FindGameObjectWithTag("Enemy").SendMessage("takeDamage", 99);
+		GameObject[] enemies = GameObject.FindGameObjectsWithTag("Enemy");
+		Assert.True(enemies.Length > 1);
+		foreach (GameObject e in enemies) e.GetComponent<HealthManager>().takeDamage(99); // as two hits in one step: the cycle clears once
 		Until(() => Objective.endlessCycle == 2, 10);
 		Assert.Empty(GameObject.FindGameObjectsWithTag("Enemy"));
 		Until(() => State == GameManager.gameState.Aiming, 5);
@@ -207,6 +210,7 @@ public class OutcomeTests : LevelTest
 		Assert.False(Active("ObjectiveScreen") || Active("WinScreen"));
 		LoseBall();
 		Assert.Equal(2, Objective.lifeLeft);
+		Assert.Equal(2, Objective.endlessCycle);
 	}
 
 	// Issues 7 and 11: the run ends while its score is still counting up; the menus play again

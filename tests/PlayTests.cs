@@ -131,6 +131,21 @@ public class PlayTests : LevelTest
 		Assert.True(Active("Life3") && !Active("Life4"));
 	}
 
+	[Fact]
+	public void LayoutWithItsOnlyBlockerAfterItsEnemyMakesThatBlockerTheBonusOne()
+	{
+		MadLevel.LoadLevelByNameAsync("Level 1");
+		EngineHost.Step(2);
+		Transform layout = GameManager.ZlevelMan.levelDesignGroup[0], spare = GameManager.ZlevelMan.levelDesignGroup[1];
+		for (int i = layout.childCount - 1; i >= 0; i--)
+			if (layout.GetChild(i).GetComponent<BlockerScript>() != null) layout.GetChild(i).SetParent(spare);
+		spare.GetChild(spare.childCount - 1).SetParent(layout);
+		Assert.NotNull(layout.GetChild(0).GetComponent<EnemyAI>());
+		Until(() => Active("TutorialScreen"));
+		GameObject[] blockers = GameObject.FindGameObjectsWithTag("Blocker");
+		Assert.Equal("BonusBlocker(Clone)", Assert.Single(blockers).name);
+	}
+
 	// Job 18
 	[Fact]
 	public void FingerOnTheHeroAimsWithinTheCharactersAngleAndTheLiftShoots()
@@ -202,6 +217,10 @@ public class PlayTests : LevelTest
 		Place(ball, new Vector3(5, 0.5f, 0), Vector3.zero);
 		Run("wait 1");
 		Assert.InRange(Player.position.x, 4.4f, 5.6f);
+		GameManager.ZplayMan.playerAnim = null; // a hero without an animator chases too
+		Place(ball, new Vector3(-5, 0.5f, 0), Vector3.zero);
+		Run("wait 1");
+		Assert.InRange(Player.position.x, -5.6f, -4.4f);
 	}
 
 	// Job 20

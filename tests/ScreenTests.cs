@@ -70,10 +70,13 @@ public class ScreenTests : LevelTest
 		Assert.True(Shown("LightningShot(Clone)"));
 	}
 
-	[Fact]
-	public void SpecialEndingWithNoBallLeftReturnsToAiming()
+	[Theory]
+	[InlineData(2, 1f)]
+	[InlineData(3, 1.1f)] // after its three to five gusts
+	[InlineData(6, 5.2f)] // when its cyclone goes
+	public void SpecialEndingWithNoBallLeftReturnsToAiming(int character, float seconds)
 	{
-		PlayerPrefs.SetInt("chosenChar", 2);
+		PlayerPrefs.SetInt("chosenChar", character);
 		Begin("Level 1");
 		Shoot();
 		ParkBall();
@@ -81,7 +84,9 @@ public class ScreenTests : LevelTest
 		DoubleTap();
 		Run("send SceneManager ClearScreen");
 		Assert.Equal(GameManager.gameState.Playing, State);
-		Run("wait 1");
+		Run("wait 0.5");
+		Assert.Equal(GameManager.gameState.Playing, State);
+		EngineHost.RunSeconds(seconds - 0.5f);
 		Assert.False(Shown("EarthWall(Clone)"));
 		Assert.Equal(GameManager.gameState.Aiming, State);
 	}
