@@ -24,12 +24,12 @@ public class BlackFader : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		// Keeps stepping until alpha is within 0.01 of the target. Each step is a fixed fraction
-		// of the total change, so a full fade takes about fadeDuration seconds; with 0 to 1 over
-		// 0.5 s, each frame adds 2 × deltaTime.
+		// Keeps stepping until alpha is within 0.01 of the target, never past it. Each step is a
+		// fixed fraction of the total change, so a full fade takes about fadeDuration seconds; with
+		// 0 to 1 over 0.5 s, each frame adds 2 × deltaTime. Until a fade starts the step is 0.
 		if (targetAlpha - fader.alpha < -0.01f || targetAlpha - fader.alpha > 0.01f){
 			float newAlpha = fader.alpha + ((targetAlpha - oriAlpha) * Time.deltaTime / fadeDuration);
-			fader.alpha = Mathf.Clamp(newAlpha, Mathf.Min(oriAlpha, targetAlpha), Mathf.Max(oriAlpha, targetAlpha));
+			fader.alpha = Mathf.Clamp(newAlpha, Mathf.Min(fader.alpha, targetAlpha), Mathf.Max(fader.alpha, targetAlpha));
 			
 		}
 	

@@ -111,6 +111,8 @@ public class PlayTests : LevelTest
 	[Fact]
 	public void LevelStartSpawnsTheLayoutFillsTheObjectiveAndStartsAfterTheTutorial()
 	{
+		Load("Chapter1-Day");
+		Assert.Equal(1f, Find<UISprite>("BlackFader").alpha); // black until SceneManager's fade starts
 		Enter("Level 1");
 		Assert.InRange(Find<UISprite>("BlackFader").alpha, 0f, 0.01f);
 		Assert.Equal(new[] { "Level 1", "Enemy Left : 1", "Time Limit : 120 seconds.", "Target Score : 31000" },
