@@ -178,10 +178,11 @@ public class ShooterController : MonoBehaviour {
 
 	/// <summary>
 	/// Adds two balls at the first object tagged "Ball", turned 120 degrees each way about the
-	/// vertical axis, at that ball's speed. It needs such an object to exist.
+	/// vertical axis, at that ball's speed. With no ball in play it adds none.
 	/// </summary>
 	public void tripleBall() {
 		GameObject ball = GameObject.FindGameObjectWithTag("Ball");
+		if (ball == null) return;
 		Vector3 shooterForward = ball.transform.forward;
 		Vector3 rightForward = Quaternion.Euler(0, -120, 0) * shooterForward;
 		Quaternion rotation = Quaternion.LookRotation(rightForward);

@@ -382,11 +382,12 @@ public class EnemyTests : LevelTest
 	[InlineData(9, "Speed Down..")]
 	[InlineData(10, "STUNNED!")]
 	[InlineData(11, "Triple shot!")]
-	public void EachPowerUpTakesEffectWhenTheHeroPicksItUp(int effect, string text)
+	[InlineData(11, "Triple shot!", true)] // caught right after the ball is lost: no balls added
+	public void EachPowerUpTakesEffectWhenTheHeroPicksItUp(int effect, string text, bool ballLost = false)
 	{
 		Begin("Level 1");
 		Shoot();
-		ParkBall();
+		if (ballLost) LoseBall(); else ParkBall();
 		PlayerManager hero = GameManager.ZplayMan;
 		EnemyAI grunt = Find<EnemyAI>("Grunt(Clone)");
 		float timer = grunt.Timer;
@@ -407,7 +408,7 @@ public class EnemyTests : LevelTest
 			case 8: Assert.True(hero.healthMan.currentInvincible > 9); break;
 			case 9: Assert.Equal(4f, Ball().GetComponent<Ballscript>().ballSpeed); break;
 			case 10: Assert.Equal(true, hero.playerAnim.parameters["Stunned"]); Assert.Equal(3.5f / 3, (float)hero.playerAnim.parameters["AnimationSpeed"], 3); break;
-			case 11: Assert.Equal(3, GameObject.FindGameObjectsWithTag("Ball").Length); break;
+			case 11: Assert.Equal(ballLost ? 0 : 3, GameObject.FindGameObjectsWithTag("Ball").Length); Assert.False(Logged("Error")); break;
 		}
 	}
 }
