@@ -18,14 +18,14 @@ public class EnemySpawner : MonoBehaviour
     {
         // Spawns one unit above the enemy, shifted along its right by 1 - (enrageCounter -
         // spawnNumber); with enrageCounter 3 and spawnNumber 0 that is 2 units left.
-        Transform transform = PoolManager.Pools["LevelDesign"].Spawn(spawnList[spawnNumber], base.transform.position + base.transform.up + (base.transform.right - base.transform.right * (float)(enrageCounter - spawnNumber)), base.transform.rotation);
-        Rigidbody rigidbody = transform.GetComponent<Rigidbody>();
+        Transform enemy = PoolManager.Pools["LevelDesign"].Spawn(spawnList[spawnNumber], base.transform.position + base.transform.up + (base.transform.right - base.transform.right * (float)(enrageCounter - spawnNumber)), base.transform.rotation);
+        Rigidbody rigidbody = enemy.GetComponent<Rigidbody>();
         this.tempConstraint = rigidbody.constraints;
         // Rotation stays frozen during the throw; restoreConstraint puts the stored constraints
         // back two seconds later.
         rigidbody.constraints = (RigidbodyConstraints.FreezeRotationX | RigidbodyConstraints.FreezeRotationY | RigidbodyConstraints.FreezeRotationZ);
         rigidbody.velocity = direction * this.spawnSpeed;
-        transform.GetComponent<HealthManager>().ignoreCounting = true;
+        enemy.GetComponent<HealthManager>().ignoreCounting = true;
 
         StartCoroutine(restoreConstraint(rigidbody, this.tempConstraint));
     }
@@ -47,9 +47,9 @@ public class EnemySpawner : MonoBehaviour
             {
                 // The int overload of Random.Range excludes the upper bound, so any spawnList
                 // entry can be picked.
-                Transform transform = PoolManager.Pools["LevelDesign"].Spawn(spawnList[Random.Range(0, spawnList.Length)],spawnLocation[i] + (base.transform.up*4), base.transform.rotation);
-                transform.LookAt(this.GetComponent<EnemyAI>().target.position);
-                transform.GetComponent<HealthManager>().ignoreCounting = true;
+                Transform enemy = PoolManager.Pools["LevelDesign"].Spawn(spawnList[Random.Range(0, spawnList.Length)],spawnLocation[i] + (base.transform.up*4), base.transform.rotation);
+                enemy.LookAt(this.GetComponent<EnemyAI>().target.position);
+                enemy.GetComponent<HealthManager>().ignoreCounting = true;
             }
         }
         else

@@ -98,11 +98,11 @@ public class LevelManager : MonoBehaviour {
 	
 	public void colliderWithBlockers (Transform bullet) {
 		foreach (Transform block in blockList) {
-			Collider[] blockCols = bullet.GetComponents<Collider> ();
-			for (int i = 0; i < blockCols.Length; i++) {
-				Collider[] bulletCols = block.GetComponents<Collider> ();
-				for (int j = 0; j < bulletCols.Length; j++) {
-					Physics.IgnoreCollision (blockCols [i], bulletCols [j],false);
+			Collider[] bulletCols = bullet.GetComponents<Collider> ();
+			for (int i = 0; i < bulletCols.Length; i++) {
+				Collider[] blockCols = block.GetComponents<Collider> ();
+				for (int j = 0; j < blockCols.Length; j++) {
+					Physics.IgnoreCollision (bulletCols [i], blockCols [j],false);
 				}
 			}
 		}

@@ -304,11 +304,11 @@ public class ObjectiveManager : MonoBehaviour {
 		if(boxesInScene.Length >= 1){
 
 			for (int i= 0; i < boxesInScene.Length;i++){
-				GameObject bullet = boxesInScene[i];
+				GameObject blocker = boxesInScene[i];
 				yield return new WaitForSeconds(0.1f);
-				if(bullet != null){
-					bullet.GetComponent<BlockerScript>().bonusDrop();
-					PathologicalGames.PoolManager.Pools["LevelDesign"].Despawn(bullet.transform);	
+				if(blocker != null){
+					blocker.GetComponent<BlockerScript>().bonusDrop();
+					PathologicalGames.PoolManager.Pools["LevelDesign"].Despawn(blocker.transform);	
 				}
 			}
 			yield return new WaitForSeconds(3);

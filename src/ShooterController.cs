@@ -183,16 +183,16 @@ public class ShooterController : MonoBehaviour {
 	public void tripleBall() {
 		GameObject ball = GameObject.FindGameObjectWithTag("Ball");
 		if (ball == null) return;
-		Vector3 shooterForward = ball.transform.forward;
-		Vector3 rightForward = Quaternion.Euler(0, -120, 0) * shooterForward;
-		Quaternion rotation = Quaternion.LookRotation(rightForward);
+		Vector3 ballForward = ball.transform.forward;
+		Vector3 leftForward = Quaternion.Euler(0, -120, 0) * ballForward;
+		Quaternion rotation = Quaternion.LookRotation(leftForward);
 		Transform ball2 = PoolManager.Pools["GameSingleton"].Spawn(playerBall, ball.transform.position, rotation);
-		ball2.GetComponent<Rigidbody>().velocity = rightForward * ball.GetComponent<Ballscript>().ballSpeed;
+		ball2.GetComponent<Rigidbody>().velocity = leftForward * ball.GetComponent<Ballscript>().ballSpeed;
 
-		shooterForward = ball.transform.forward;
-		Vector3 leftForward = Quaternion.Euler(0, 120, 0) * shooterForward;
-		rotation = Quaternion.LookRotation(leftForward);
+		ballForward = ball.transform.forward;
+		Vector3 rightForward = Quaternion.Euler(0, 120, 0) * ballForward;
+		rotation = Quaternion.LookRotation(rightForward);
 		Transform ball3 = PoolManager.Pools["GameSingleton"].Spawn(playerBall, ball.transform.position, rotation);
-		ball3.GetComponent<Rigidbody>().velocity = leftForward * ball.GetComponent<Ballscript>().ballSpeed;
+		ball3.GetComponent<Rigidbody>().velocity = rightForward * ball.GetComponent<Ballscript>().ballSpeed;
 	}
 }
