@@ -11,12 +11,12 @@ public class MadLevelSelection : MonoBehaviour {
 		MadSprite madSprite = GetComponent<MadSprite>();
 		if( madSprite != null )
 			madSprite.onMouseDown += madSprite.onTap = delegate (MadSprite s) {
-				unlockAllLevel();
+				loadLevelSelection();
 			};
 	}
 	
 	
-	void unlockAllLevel(){
+	void loadLevelSelection(){
 		
 		MadSprite madSprite = GetComponent<MadSprite>();
 			// 1.5 times resting scale, e.g. (2,2,1) becomes (3,3,1.5).

@@ -7,13 +7,13 @@ public class Profile : MonoBehaviour
 {
 	public GameObject clickBlocker;
 	public GameObject disableThis;
-	public static bool isLoggedIn=false;
+	public static bool isInitialized=false;
     public static GameObject deactivateFB=null;
 
 	// Use this for initialization
 	void Start () 
 	{
-		if (!isLoggedIn)
+		if (!isInitialized)
 		{
 		ProfileEvents.OnSoomlaProfileInitialized += () => 
 		{
@@ -45,7 +45,7 @@ public class Profile : MonoBehaviour
 		};
 
 			SoomlaProfile.Initialize();
-			isLoggedIn = true;
+			isInitialized = true;
 		}
         #if UNITY_ANDROID
 		Handheld.SetActivityIndicatorStyle(AndroidActivityIndicatorStyle.Large);

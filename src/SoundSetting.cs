@@ -3,10 +3,10 @@ using UnityEngine;
 public class SoundSetting : MonoBehaviour {
 
 	/// <summary>
-	/// Despite the names, a value of 1 means muted, as copied from muteSound and muteMusic.
+	/// A value of 1 means muted, as copied from muteSound and muteMusic.
 	/// </summary>
-	public int soundEnabled;
-	public int musicEnabled;
+	public int soundMuted;
+	public int musicMuted;
 
 	public int buttonNumber;
 
@@ -27,11 +27,11 @@ public class SoundSetting : MonoBehaviour {
 	}
 
 	void adjustButtonColour(){
-		soundEnabled = BBBSingleton.muteSound;
-		musicEnabled = BBBSingleton.muteMusic;
+		soundMuted = BBBSingleton.muteSound;
+		musicMuted = BBBSingleton.muteMusic;
 
 		if(buttonNumber == 1){
-			if(soundEnabled == 1){
+			if(soundMuted == 1){
 				GetComponent<UISprite>().color = Color.grey;
 				BBBSingleton.instance.transform.GetComponent<BBBAudioManager>().Asource.volume = 0.0f;
 			}
@@ -46,7 +46,7 @@ public class SoundSetting : MonoBehaviour {
 		}
 
 		if(buttonNumber == 2){
-			if(musicEnabled == 1){
+			if(musicMuted == 1){
 				GetComponent<UISprite>().color = Color.grey;
 				BBBSingleton.instance.transform.GetComponent<BBBAudioManager>().BGMSource.volume = 0.0f;
 			}
