@@ -58,7 +58,7 @@ public class AdManager : MonoBehaviour {
 		case ShowResult.Finished:
 			Debug.Log("Ad Finished. Rewarding player...");
 			// Only a finished view pays: one unit of the first store currency.
-			Soomla.Store.StoreInventory.GiveItem (((Soomla.Store.VirtualCurrency)Soomla.Store.StoreInfo.Currencies [0]).ItemId, 1);
+			Soomla.Store.StoreInventory.GiveItem (Soomla.Store.StoreInfo.Currencies [0].ItemId, 1);
 			break;
 			
 		case ShowResult.Skipped:

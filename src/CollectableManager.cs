@@ -24,7 +24,7 @@ public class CollectableManager : MonoBehaviour {
 		Transform thisPowerUP = PowerUP[powerNumber];
 			
 		Transform instancePowerUP =
-			PoolManager.Pools["GameSingleton"].Spawn(thisPowerUP) as Transform;
+			PoolManager.Pools["GameSingleton"].Spawn(thisPowerUP);
 		
 		instancePowerUP.position = spawnPosition;
 	}
@@ -33,7 +33,7 @@ public class CollectableManager : MonoBehaviour {
 		Transform thisPowerUP = PowerUP[2];
 			
 		Transform instancePowerUP =
-			PoolManager.Pools["GameSingleton"].Spawn(thisPowerUP) as Transform;
+			PoolManager.Pools["GameSingleton"].Spawn(thisPowerUP);
 		
 		instancePowerUP.position = spawnPosition;
 

@@ -18,7 +18,7 @@ public class EnemySpawner : MonoBehaviour
     {
         // Spawns one unit above the enemy, shifted along its right by 1 - (enrageCounter -
         // spawnNumber); with enrageCounter 3 and spawnNumber 0 that is 2 units left.
-        Transform enemy = PoolManager.Pools["LevelDesign"].Spawn(spawnList[spawnNumber], base.transform.position + base.transform.up + (base.transform.right - base.transform.right * (float)(enrageCounter - spawnNumber)), base.transform.rotation);
+        Transform enemy = PoolManager.Pools["LevelDesign"].Spawn(spawnList[spawnNumber], base.transform.position + base.transform.up + (base.transform.right - base.transform.right * (enrageCounter - spawnNumber)), base.transform.rotation);
         Rigidbody rigidbody = enemy.GetComponent<Rigidbody>();
         this.tempConstraint = rigidbody.constraints;
         // Rotation stays frozen during the throw; restoreConstraint puts the stored constraints

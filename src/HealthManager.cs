@@ -202,7 +202,7 @@ public class HealthManager : MonoBehaviour {
         // Converts the unit's screen position to coordinates centred on the screen, then scales to
         // a 720-pixel-tall UI; for example on a 1440-high screen uiRatio is 2, so a point 300 px
         // above centre becomes 150.
-        Vector2 calcPosition = (Vector2) GameManager.ZsceneMan.mainCamera.WorldToScreenPoint(transform.position);
+        Vector2 calcPosition = GameManager.ZsceneMan.mainCamera.WorldToScreenPoint(transform.position);
         float uiRatio = (float) Screen.height / 720;
         Vector3 finalPosition = new Vector3(calcPosition.x - Screen.width / 2, calcPosition.y - Screen.height / 2, 0);
 

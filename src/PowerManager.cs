@@ -50,8 +50,7 @@ public class PowerManager : MonoBehaviour
     public void init()
     {
         // maxPower must be above zero. For example, 30 of 60 sets the bar to 0.5.
-        float count = (float)currentPower * 1f / ((float)maxPower * 1f);
-        GameManager.ZguiMan.powerbar.value = count;
+        GameManager.ZguiMan.powerbar.value = (float)currentPower / maxPower;
         PowerGraphic = GameManager.ZplaySet.FullEnergyParticle;
 
         // ini partikel
@@ -110,8 +109,7 @@ public class PowerManager : MonoBehaviour
                     PowerGraphic.SetActive(true);
                 }
             }
-            float count = (float)currentPower * 1f / ((float)maxPower * 1f);
-            GameManager.ZguiMan.powerbar.value = count;
+            GameManager.ZguiMan.powerbar.value = (float)currentPower / maxPower;
         }
     }
 

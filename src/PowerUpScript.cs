@@ -172,7 +172,7 @@ public class PowerUpScript : MonoBehaviour
     /// or after 2 s when that is not positive.
     /// </summary>
     void specialEffect (Transform target){
-        ParticleSystem particle = PathologicalGames.PoolManager.Pools["GameSingleton"].Spawn(explosion, target.position, target.rotation, target) as ParticleSystem;
+        ParticleSystem particle = PathologicalGames.PoolManager.Pools["GameSingleton"].Spawn(explosion, target.position, target.rotation, target);
         particle.Play();
         GameManager.AudioPlay(explodedSound);        
         if (explosionDuration > 0)
@@ -189,7 +189,7 @@ public class PowerUpScript : MonoBehaviour
     /// </summary>
     void specialEffect(Transform target,Vector3 offset)
     {
-        ParticleSystem particle = PathologicalGames.PoolManager.Pools["GameSingleton"].Spawn(explosion, target.position + offset, target.rotation, target) as ParticleSystem;
+        ParticleSystem particle = PathologicalGames.PoolManager.Pools["GameSingleton"].Spawn(explosion, target.position + offset, target.rotation, target);
         particle.Play();
         GameManager.AudioPlay(explodedSound);        
         if (explosionDuration > 0)

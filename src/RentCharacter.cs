@@ -11,7 +11,7 @@ public class RentCharacter : MonoBehaviour {
 	void OnEnable () {
 		rentPriceLabel.text = rentPrice.ToString();
 	// The balance is read each time the panel is shown; clicks check this copy.
-	cocoaCount = Soomla.Store.StoreInventory.GetItemBalance(((Soomla.Store.VirtualCurrency)Soomla.Store.StoreInfo.Currencies [0]).ItemId);
+	cocoaCount = Soomla.Store.StoreInventory.GetItemBalance(Soomla.Store.StoreInfo.Currencies [0].ItemId);
 		cocoaLabel.text = cocoaCount.ToString();
 	}
 
@@ -21,7 +21,7 @@ public class RentCharacter : MonoBehaviour {
 			cocoaCount-= rentPrice;
 			cocoaLabel.text = cocoaCount.ToString();
 			BBBSingleton.rentCounter+=rentCount;
-			Soomla.Store.StoreInventory.TakeItem(((Soomla.Store.VirtualCurrency)Soomla.Store.StoreInfo.Currencies [0]).ItemId,rentPrice);
+			Soomla.Store.StoreInventory.TakeItem(Soomla.Store.StoreInfo.Currencies [0].ItemId,rentPrice);
 			menuMan.GetComponent<CharacterSelector>().characterPurchaseChecker();
 			menuMan.changeMenu(0);
 		}
